@@ -12,7 +12,7 @@ public class InternetManager : MonoBehaviour
     /// Declared but unused; carrier data counts as available below.
     /// </summary>
     private const bool allowCarrierDataNetwork = false;
-    private const string pingAddress = "8.8.8.8"; // Google Public DNS server
+    private static readonly string pingAddress = System.Environment.GetEnvironmentVariable("PING_ADDRESS") ?? "8.8.8.8"; // Google Public DNS server
     private const float waitingTime = 5.0f;
 
     public bool internetConnectBool;

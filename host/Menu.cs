@@ -1,0 +1,9 @@
+using static Build;
+
+static partial class Scenes
+{
+    /// <summary>Scene 1, the menu.</summary>
+    static void Menu()
+    {
+    }
+}
