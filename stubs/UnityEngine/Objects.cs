@@ -9,7 +9,18 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name = "";
+        string ownName = "";
+
+        /// <summary>A component's name is its object's.</summary>
+        public string name
+        {
+            get => this is Component c && !(c.go is null) ? c.go.name : ownName;
+            set
+            {
+                if (this is Component c && !(c.go is null)) c.go.name = value;
+                else ownName = value;
+            }
+        }
 
         static bool Dead(Object o) => o is null || o.destroyed;
 
