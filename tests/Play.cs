@@ -1,6 +1,7 @@
 // Starts the game in this process as the start command does (a new launch: fresh statics, the
 // start's scene set-ups, scene 0) and plays it with the start's typed commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,7 @@ static class Play
 {
     static readonly StringWriter output = new StringWriter();
     internal static string Data;
+    static Dictionary<FieldInfo, object> initial;
 
     /// <summary>Output printed since the last launch.</summary>
     internal static string Output => output.ToString();
@@ -23,12 +25,12 @@ static class Play
         Data = data ?? Directory.CreateTempSubdirectory("squid").FullName;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Data);
         Environment.SetEnvironmentVariable("PING_ADDRESS", "127.0.0.1");
-        foreach (Type t in typeof(Preloader).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
-        }
+        // The game's statics as their initializers set them, read at the first launch: invoking a
+        // type initializer again does not run it again.
+        initial ??= typeof(Preloader).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+        foreach (var (f, value) in initial) f.SetValue(null, value);
         Engine.Reset();
         output.GetStringBuilder().Clear();
         Engine.Out = output;
