@@ -18,6 +18,7 @@ public class OnlyOne : MonoBehaviour
 				// The gift is placed 7 units left of and 0.5 below the camera.
 				Instantiate(freeGiftScene, new Vector2(cam.transform.position.x - 7f, cam.transform.position.y - 0.5f), Quaternion.identity);
 				PlayerPrefs.SetInt("Appeared", 1);	
+				CoinBoost.collected = true;
 			}
 			else
 			{
@@ -30,6 +31,7 @@ public class OnlyOne : MonoBehaviour
 			PlayerPrefs.SetInt("Appeared", 0);
 			Instantiate(freeGiftScene, new Vector2(cam.transform.position.x - 7f, cam.transform.position.y - 0.5f), Quaternion.identity);
 			PlayerPrefs.SetInt("Appeared", 1);
+			CoinBoost.collected = true;
 		}
 	}
 }
