@@ -611,8 +611,9 @@ public class Preloader : MonoBehaviour
         {
             CoinBoost.boosted = true;
         }
-        // Loads by build index, so scene order in the build settings matters. This object is not
-        // kept, so its coroutines end with the scene.
+        // Loads by build index, so scene order in the build settings matters. This object is kept,
+        // so its Update keeps clearing clicked and receivingReward in later scenes.
+        DontDestroyOnLoad(gameObject);
         SceneManager.LoadScene(1);
     }
     void Update()
