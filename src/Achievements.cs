@@ -77,9 +77,9 @@ public class Achievements : MonoBehaviour
             }
           
         }
-        // Fewer than five super dashes revokes achievement2 for this session and takes 10 off
-        // "Skilled" on every load of this screen while the count stays below five.
-        if(PlayerPrefs.GetInt("SuperDashCount") < 5)
+        // Fewer than five super dashes revokes a set achievement2 and takes its digit, 10, off
+        // "Skilled".
+        if(PlayerPrefs.GetInt("SuperDashCount") < 5 && Preloader.achievement2)
         {
             Preloader.achievement2 = false;
             PlayerPrefs.SetInt("Skilled", PlayerPrefs.GetInt("Skilled") - 10);
@@ -510,18 +510,17 @@ public class Achievements : MonoBehaviour
                     Destroy(hit.transform.parent.gameObject, 1f);
                     int code = hit.transform.GetComponent<CoinToCollect>().code;
                     // Codes split into two reward tiers by value: this set grants 10 ticks of 30
-                    // coins (300 total), the set below grants 5 ticks of 10 coins (50 total). A
-                    // code in neither set leaves coinIncreaser at its last value, so the count-up
-                    // reuses the previous tier.
+                    // coins (300 total), the set below grants 5 ticks of 10 coins (50 total). The
+                    // five-dash claim (30000) is kept in "Skilledd" below, not in "Collected".
                     if (code == 1 || code == 10 || code == 100 || code == 1000 || code == 10000 || code == 100000 ||
                         code == 1000000 || code == 10000000 || code == 100000000
                         || code == 1000000000 || code == 30000)
                     {
-                        if (PlayerPrefs.HasKey("Collected"))
+                        if (PlayerPrefs.HasKey("Collected") && code != 30000)
                         {
                             PlayerPrefs.SetInt("Collected", PlayerPrefs.GetInt("Collected") + code);
                         }
-                        else
+                        else if (code != 30000)
                         {
                             PlayerPrefs.SetInt("Collected", hit.transform.GetComponent<CoinToCollect>().code);
                         }
@@ -529,7 +528,7 @@ public class Achievements : MonoBehaviour
                         rewardComment.text = "干得好！\n你收到了300硬币！！！";
                     }
                     else if (code == 2 || code == 20 || code == 200 || code == 2000 || code == 20000 || code == 200000 ||
-                            code == 2000000 || code == 20000000 || code == 3 || code == 30)
+                            code == 2000000 || code == 20000000 || code == 3 || code == 300)
                     {
                         coinIncreaser = 5;
                         rewardComment.text = "干得好！\n你收到了50硬币！！！";
