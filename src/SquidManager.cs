@@ -232,10 +232,13 @@ public class SquidManager : MonoBehaviour
             }
         }
         // Index is a single selection number: 1 to 8 map to boughtSquids[0..7], 9 to 18 to
-        // squids[0..9], 19 and up to squids2. Example: 12 selects squids[3]. An unset key gives 0
-        // and indexes boughtSquids[-1], which throws.
+        // squids[0..9], 19 and up to squids2. Example: 12 selects squids[3].
         int temp = PlayerPrefs.GetInt("Index");
-        if (temp < 9)
+        if (temp == 0)
+        {
+            // 0 (or an unset key) is the default squid, which this store does not show: no preview.
+        }
+        else if (temp < 9)
         {
             boughtSquids[temp - 1].gameObject.GetComponent<Animator>().enabled = true;
             storePreSquid = boughtSquids[temp - 1].gameObject;
