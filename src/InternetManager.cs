@@ -9,7 +9,7 @@ public class InternetManager : MonoBehaviour
     public GameObject warning;
 
     /// <summary>
-    /// Declared but unused; carrier data counts as available below.
+    /// Whether carrier data counts as a possible connection.
     /// </summary>
     private const bool allowCarrierDataNetwork = false;
     private static readonly string pingAddress = System.Environment.GetEnvironmentVariable("PING_ADDRESS") ?? "8.8.8.8"; // Google Public DNS server
@@ -28,7 +28,7 @@ public class InternetManager : MonoBehaviour
                 internetPossiblyAvailable = true;
                 break;
             case NetworkReachability.ReachableViaCarrierDataNetwork:
-                internetPossiblyAvailable = true;
+                internetPossiblyAvailable = allowCarrierDataNetwork;
                 break;
             default:
                 internetPossiblyAvailable = false;
