@@ -34,8 +34,7 @@ public class FadeIn : MonoBehaviour
     {
         if(!fadeOut)
         {
-            // Fade-in uses a fixed rate of 5, so the speed of 8 set in Start is never read.
-            transColor.color = Color.Lerp(transColor.color, new Color(transColor.color.r, transColor.color.g, transColor.color.b, 1), Time.deltaTime * 5f);
+            transColor.color = Color.Lerp(transColor.color, new Color(transColor.color.r, transColor.color.g, transColor.color.b, 1), Time.deltaTime * speed);
         }
         else
         {
