@@ -50,7 +50,9 @@ namespace UnityEngine
     {
         public float volume = 1, pitch = 1;
         public bool mute;
-        public void Play() { }
+        /// <summary>Nothing is heard: once played, a source counts as playing on.</summary>
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
         public void PlayOneShot(AudioClip clip) { }
     }
 
