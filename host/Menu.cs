@@ -7,7 +7,11 @@ static partial class Scenes
 {
     static readonly Color Dark = new Color(0.2f, 0.2f, 0.2f, 1), LightGrey = new Color(0.8f, 0.8f, 0.8f, 1);
 
-    /// <summary>Scene 1, the menu.</summary>
+    /// <summary>
+    /// Scene 1, the menu. Buttons that only OnMouseDown reads (no code looks their tag up) carry a tag
+    /// of their own (Music, Track, BgMusic, SoundEffects, BugReport, Web, Market, FreeGift,
+    /// LimitedEdition), so that the start's "tap TAG" can reach them.
+    /// </summary>
     static void Menu()
     {
         GameObject cam = Obj("Main Camera", 0, 0, tag: "MainCamera");
@@ -55,8 +59,9 @@ static partial class Scenes
         character.AddComponent<MarketAndCharacter>().toDestroy = Label("New badge", "New!", 0.4f, 0.4f, character.transform).gameObject;
         Fill(character.GetComponent<MarketAndCharacter>());
         GameObject achievements = Sprite("Achievements", 7, 1, buttons, "Achievements").gameObject.Box();
-        Sprite("Reward badge", 0, 0, achievements.transform).gameObject.AddComponent<Animator>().enabled = false;
-        achievements.transform.GetChild(0).gameObject.AddComponent<Uncollected>();
+        GameObject badge = Sprite("Reward badge", 0, 0, achievements.transform).gameObject;
+        badge.AddComponent<Animator>().enabled = false;
+        badge.AddComponent<Uncollected>();
         Sprite("Squid unlock", 7, 4, buttons, "SquidUnlock").gameObject.Box();
         Sprite("Rate", 7, -2, buttons, "Rate").gameObject.Box();
         Sprite("About", 7, -3.5f, buttons, "About").gameObject.Box();
@@ -73,7 +78,7 @@ static partial class Scenes
         foreach (GameObject w in new[] { tutorial.gameObject, words.easy, words.hard, words.plat1, words.plat2 })
             w.GetComponent<SpriteRenderer>().color = Color.grey;
         GameObject hint = Obj("Play hint", 0, -1, buttons);
-        Label("Tap to play", "", 0, 0, hint.transform, false);
+        Sprite("Arrow", 0, 0, hint.transform, active: false);
         hint.AddComponent<DelayEnable>().duration = 2;
 
         // Settings: the music picker, music and sound toggles, the click sound.
@@ -248,6 +253,7 @@ static partial class Scenes
         (a.one, a.two, a.three, a.four, a.five, a.six, a.seven, a.eight, a.nine, a.ten) = (rows[0], rows[1], rows[2], rows[3], rows[4], rows[5], rows[6], rows[7], rows[8], rows[9]);
         (a.beginOne, a.beginTwo, a.beginThree, a.beginFour, a.beginFive, a.beginSix, a.beginSeven, a.beginEight, a.eleven) = (rows[10], rows[11], rows[12], rows[13], rows[14], rows[15], rows[16], rows[17], rows[18]);
 
+        // Copies of the icon take its x: 5 right of the middle of the screen, which Retry puts at x -50.
         GameObject icon = Obj("Reward icon", -45, 0);
         Sprite("Glow", 0, 0, icon.transform);
         Sprite("Claim", 0, 0, icon.transform, "Lock").gameObject.Box(0.8f, 0.4f).AddComponent<CoinToCollect>();

@@ -12,7 +12,7 @@ static partial class Scenes
         Engine.Scenes[2] = Run;
     }
 
-    /// <summary>Scene 0: Preloader decodes the saved progress and opens the menu; Adss keeps itself across scenes.</summary>
+    /// <summary>Scene 0: Preloader decodes the saved progress and opens the menu; both it and Adss keep themselves across scenes.</summary>
     static void Preloading()
     {
         Obj("Preloader").AddComponent<Preloader>();
