@@ -19,7 +19,7 @@ public class CamFollow : MonoBehaviour
     void Start()
     {
         // Stored skin choice applies only when no trial rounds remain.
-        if (PlayerPrefs.HasKey("TrialRounds") == false || PlayerPrefs.GetInt("TrialRounds") < 1)
+        if (PlayerPrefs.HasKey("TriedRounds") == false || PlayerPrefs.GetInt("TriedRounds") < 1)
         {
             int num = PlayerPrefs.GetInt("Index");
             player.transform.GetComponent<SpriteRenderer>().sprite = sprites[PlayerPrefs.GetInt("Index")];

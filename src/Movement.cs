@@ -2357,7 +2357,6 @@ public class Movement : MonoBehaviour
                                 }
                                 spawn = false;
                             }
-                        }
                         // Gate reached: the bounce count is cleared and the challenge timer counts
                         // gates, not seconds.
                         bounceCount = 0;
@@ -2751,8 +2750,8 @@ public class Movement : MonoBehaviour
                                 comboSpeed = 0f;
                             }
                         }
+                        }
                     }
-                }
                 else
                 {
                     // Tutorial dash: the same speed rules without spawning, plus the
@@ -2891,6 +2890,7 @@ public class Movement : MonoBehaviour
                             PlayerPrefs.SetInt("Tutorial", 1);
                         }
                     }
+                }
                 }
             }
         }
