@@ -3624,6 +3624,7 @@ public class Movement : MonoBehaviour
                 Destroy(col.transform.GetChild(2).gameObject, 1f);
                 col.transform.GetChild(2).parent = null;
                 PlayerPrefs.SetInt("Appeared", 1);
+                CoinBoost.collected = true;
                 PlayerPrefs.SetInt("Boosted", 5);
                 if (!Preloader.beginner1)
                 {
@@ -4051,10 +4052,10 @@ public class Movement : MonoBehaviour
         if (moveSpeed != 0 && !jerkBack)
         {
             dash = 0;
-            // Leaving slow mode here returns only 0.8 of the 1.2 removed.
+            // Leaving slow mode here returns the 1.2 that entering it removed.
             if (slow)
             {
-                moveSpeed += 0.8f;
+                moveSpeed += 1.2f;
                 slow = false;
             }
             float setMoveSpeed = moveSpeed;

@@ -45,13 +45,19 @@ public class RunTests
         Until(() => m.dash == 0, 1);
     }
 
-    /// <summary>Taps when the gate ahead is shut at the squid's height, then waits for the jerk back (or the end).</summary>
-    static void Crash()
+    /// <summary>Dashes into the gate ahead where it is shut, and waits for the jerk back (or the end).</summary>
+    static float Crash()
     {
         Movement m = M;
-        Until(() => Live(m) && (Ice(m, 1.5f, 2.5f) || !Ice(m, 1.5f, 2.5f, 20)), 5);
-        Play.Do("tap");
-        Until(() => m.dash == 0 || m.moveSpeed == 0, 2);
+        float x = 0;
+        for (int health = Movement.health, i = 0; Movement.health == health && m.moveSpeed != 0 && i < 9; i++)
+        {
+            Until(() => Live(m) && (Ice(m, 1.5f, 2.5f, 0.2f) || !Ice(m, 1.5f, 2.5f, 20)), 5);
+            x = m.transform.position.x;
+            Play.Do("tap");
+            Until(() => m.dash == 0 || m.moveSpeed == 0, 2);
+        }
+        return x;
     }
 
     /// <summary>Crashes until the end screen is up.</summary>
@@ -80,7 +86,7 @@ public class RunTests
     {
         pickup.transform.position = M.transform.position;
         pickup.SetActive(true);
-        Play.Do("wait 0.05");
+        Play.Do("wait 0.016");
     }
 
     /// <summary>Taps n times at once when the first n-1 gates ahead share a height the squid is at.</summary>
@@ -155,6 +161,161 @@ public class RunTests
         Assert.Equal("" + m.score, m.showScore.text);
         Assert.True(m.destroyer.position.x > destroyer + 10);
         Assert.InRange(Camera.main.transform.position.x - m.transform.position.x, 2.5f, 4.5f);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void PickupsDoWhatTheirTagsSay()
+    {
+        Normal(1);
+        Movement m = M;
+        Touch(m.allBlueSquids[0]);
+        Until(() => !m.allBlueSquids[0].activeSelf, 3);
+        Assert.Equal(5, Movement.coinCount);
+        Crash();
+        Assert.False(m.secHealth.activeSelf);
+        Touch(m.preHealth);
+        Assert.True(m.secHealth.activeSelf && Movement.health == 2);
+        Assert.Equal(10000, Play.Pref("Beginner"));
+        float x = m.transform.position.x;
+        int score = m.score;
+        Touch(m.preDash);
+        Play.Do("wait 0.7");
+        Assert.Equal(x + 20, m.transform.position.x, 1);
+        Assert.Equal(score + 5, m.score);
+        Touch(m.preBigGap);
+        Assert.True(m.gapBig);
+        Assert.Contains(Engine.Live(), g => g.transform.parent?.parent == m.blockParent && g.GetComponent<Lerping>() != null);
+        Touch(m.preMagnet);
+        Assert.True(m.magnet.activeSelf && Movement.magnetized);
+        GameObject blue = m.allBlueSquids[1];
+        blue.transform.position = new Vector3(m.transform.position.x + 2.5f, m.transform.position.y, 0);
+        blue.SetActive(true);
+        Play.Do("wait 0.1");
+        Assert.Equal(m.magnet.transform, blue.GetComponent<Lerping>().target);
+        Touch(m.doubleBoost);
+        Assert.Equal(5, Play.Pref("Boosted"));
+        Assert.Equal(1, Play.Pref("Appeared"));
+        Assert.True(m.doubleButton.activeSelf && CoinBoost.collected);
+        Touch(m.specialVid);
+        Assert.True(m.adButton.activeSelf && m.adDescription.activeSelf && !m.specialVid.activeSelf);
+        Touch(m.specialReward);
+        Assert.True(Movement.receivedTask);
+        Touch(m.specialBandage);
+        Assert.True(m.allowRevive);
+        int coins = Movement.coinCount;
+        Touch(m.cages[0]);
+        Until(() => Movement.coinCount == coins + 5, 3);
+        Assert.Equal(coins + 5, Movement.coinCount);
+        Touch(m.allCoins[0]);
+        Assert.Equal(coins + 6, Movement.coinCount);
+        Assert.Equal("" + (coins + 6), m.showCoins.text);
+        Assert.Contains(m.eightCoinEffects, Active);
+        Touch(m.invincible);
+        Assert.Equal(100, Movement.health);
+        Assert.True(m.timerBar.transform.parent.gameObject.activeSelf);
+        Play.Do("wait 12");
+        Assert.Equal(2, Movement.health);
+        Assert.False(m.gapBig);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    /// <summary>Puts a challenge piece where the next gate is, in its stead, as Movement does.</summary>
+    static GameObject Piece(GameObject prefab)
+    {
+        Movement m = M;
+        Until(() => Live(m) && !Ice(m, -0.4f, 4.5f), 3);
+        Vector3 p = m.transform.position;
+        foreach (Transform gate in m.blockParent.children.Where(g => Math.Abs(g.position.x - p.x - 2) < 0.1f)) gate.gameObject.SetActive(false);
+        GameObject piece = UnityEngine.Object.Instantiate(prefab, new Vector3(p.x + 2, p.y, 0), Quaternion.identity);
+        Play.Do("wait 0.016");
+        return piece;
+    }
+
+    [Fact]
+    public void HazardsCostHeartsThrowBackSlowTeleportAndTheDestroyerEndsTheRun()
+    {
+        Normal(2);
+        Movement m = M;
+        float x = Crash();
+        Assert.Equal(x, m.transform.position.x, 2);
+        Assert.True(Movement.health == 1 && !m.secHealth.activeSelf);
+        Transform barrier = Piece(m.barrier).transform.GetChild(2);
+        float y = barrier.position.y;
+        Play.Do("tap", "wait 0.5");
+        Assert.Equal(x, m.transform.position.x, 2);
+        Assert.InRange(barrier.position.y - y, 6.9f, 7.1f);
+        Until(() => m.barrierHitCount == 0, 3);
+        Play.Do("wait 0.5");
+        Assert.InRange(barrier.position.y - y, -0.1f, 0.1f);
+        // Waste slows the squid while it is inside; a super dash out of it gives all the speed back.
+        Touch(UnityEngine.Object.Instantiate(m.waste, Vector3.zero, Quaternion.identity));
+        Assert.Equal(2.6f, m.moveSpeed, 3);
+        Until(() => !m.slow, 3);
+        Assert.Equal(3.8f, m.moveSpeed, 3);
+        Touch(UnityEngine.Object.Instantiate(m.waste, Vector3.zero, Quaternion.identity));
+        Touch(m.preDash);
+        Play.Do("wait 0.7");
+        Assert.Equal(3.8f, m.moveSpeed, 3);
+        Assert.False(m.slow);
+        Teleport teleport = Piece(m.iceTeleport).GetComponentInChildren<Teleport>();
+        Play.Do("tap");
+        Until(() => m.dash == 0, 1);
+        Assert.Equal(teleport.teleportPos, m.transform.position.y, 3);
+        Assert.True(m.transform.position.x > teleport.transform.position.x);
+        Until(() => m.moveSpeed == 0, 30);
+        Assert.True(m.texts.activeSelf);
+        Assert.InRange(m.destroyer.position.x - m.transform.position.x, -1.5f, 1);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void ThreeTapsToAWallSuperDashAndFourAlsoShield()
+    {
+        Normal(24);
+        Movement m = M;
+        Combo(3);
+        Until(() => m.combo == 0, 3);
+        Assert.True(m.comments.activeSelf && !m.fourComments.activeSelf);
+        int gates = m.blockParent.childCount;
+        Play.Do("wait 0.5");
+        Assert.Equal(32, m.transform.position.x, 1);
+        Assert.Equal(8, m.score);
+        Assert.Equal(gates + 4, m.blockParent.childCount);
+        Assert.Equal(Enumerable.Range(0, 4).Select(i => 34f + 4 * i), m.blockParent.children.Skip(gates).Select(g => g.position.x));
+        Assert.NotEqual(100, Movement.health);
+        Normal(10);
+        m = M;
+        Combo(4);
+        Until(() => m.combo == 0, 3);
+        Assert.True(m.fourComments.activeSelf && m.fourCommentsText.text == "4-Dash-Combo");
+        Assert.Equal(100, Movement.health);
+        Assert.True(m.timerBar.transform.parent.gameObject.activeSelf);
+        Play.Do("wait 0.5");
+        Assert.Equal(36, m.transform.position.x, 1);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void AFourDashComboEarnsItsAchievementOnceWithTheBanner()
+    {
+        Normal(14);
+        Movement m = M;
+        Combo(4);
+        Until(() => m.combo == 0, 3);
+        Assert.Equal(1, Play.Pref("Skilled"));
+        Assert.True(Preloader.canCollect && m.notification.activeSelf);
+        Play.Do("wait 1");
+        Assert.Equal(10.7f, m.notification.transform.localPosition.y, 2);
+        Assert.True(m.achievementText.gameObject.activeSelf);
+        Assert.Equal("第一次施展了4连冲", m.achievementText.text);
+        Play.Launch(Play.Data, 14);
+        Play.Do(Go);
+        m = M;
+        Combo(4);
+        Until(() => m.combo == 0, 3);
+        Assert.Equal(1, Play.Pref("Skilled"));
+        Assert.False(m.notification.activeSelf);
         Assert.Equal(0, Engine.Errors);
     }
 }
