@@ -61,7 +61,7 @@ public class RunTests
     }
 
     /// <summary>Crashes until the end screen is up.</summary>
-    static void End()
+    internal static void End()
     {
         Movement m = M;
         while (m.moveSpeed != 0 && Movement.health < 3) Crash();
@@ -82,7 +82,7 @@ public class RunTests
     }
 
     /// <summary>Puts a scene object in the squid's way, as Movement's spawner does, and runs a frame.</summary>
-    static void Touch(GameObject pickup)
+    internal static void Touch(GameObject pickup)
     {
         pickup.transform.position = M.transform.position;
         pickup.SetActive(true);
@@ -316,6 +316,214 @@ public class RunTests
         Until(() => m.combo == 0, 3);
         Assert.Equal(1, Play.Pref("Skilled"));
         Assert.False(m.notification.activeSelf);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void TheEndScreenTellsScoreBestAndCoinsAndSavesThem()
+    {
+        Normal(5, ("Highscore", 3), ("TotalCoins", 10));
+        Movement m = M;
+        while (m.score < 6) Pass();
+        End();
+        int score = m.score, coins = Movement.coinCount;
+        Assert.True(coins > 0);
+        Assert.True(m.texts.activeSelf && m.playButton.activeSelf && !m.textToDsiable.activeSelf);
+        Assert.Equal("" + score, m.showScore2.text);
+        Assert.Equal("最佳：" + score, m.showHighest2.text);
+        Assert.Equal("硬币：" + coins, m.showCoins2.text);
+        Assert.Equal(score, Play.Pref("Highscore"));
+        Assert.Equal(10 + coins, Play.Pref("TotalCoins"));
+        Assert.Contains("Scene 2 loaded", Play.Do("tap Retry", "wait 0.5"));
+        m = M;
+        End();
+        Assert.Equal(score, Play.Pref("Highscore"));
+        Assert.Equal("最佳：" + score, m.showHighest2.text);
+        Assert.Contains("Scene 1 loaded", Play.Do("tap MainMenu"));
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void AChallengeTakenAfterATaskIsMetAndItsGiftPaysTheReward()
+    {
+        Normal(4, ("TotalCoins", 100));
+        Movement m = M;
+        Touch(m.specialReward);
+        End();
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Assert.True(m.rewardAtStart.activeSelf && m.rewardButton.activeSelf);
+        Assert.Equal("这轮中你能收集到1 广告鱿鱼 吗？", m.rewardText.text);
+        Assert.Equal("300", m.rewardAmountText.text);
+        Assert.Equal(0.1f, m.moveSpeed);
+        Play.Do("tap Accept");
+        Assert.Equal(3.8f, m.moveSpeed);
+        Assert.True(m.achievementArray[4].activeSelf);
+        Assert.Equal("0/1", m.achievementCount.text);
+        Touch(m.specialVid);
+        Assert.Equal("1/1", m.achievementCount.text);
+        Touch(m.specialReward);
+        End();
+        int total = Play.Pref("TotalCoins");
+        Assert.True(m.giftAnim.activeSelf && !m.texts.activeSelf);
+        Assert.Equal("简直难以置信！\n你获得了300 枚硬币！！", m.rewardSceneText.text);
+        Play.Do("tap", "wait 2");
+        Assert.Equal(total + 300, Play.Pref("TotalCoins"));
+        Play.Do("tap", "wait 0.1");
+        Assert.True(m.giftAnim == null && m.texts.activeSelf && m.playButton.activeSelf);
+        // The next offer, rejected: the run starts without the challenge.
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Assert.True(m.rewardAtStart.activeSelf);
+        Play.Do("tap Reject", "wait 0.1");
+        Assert.Equal(3.8f, m.moveSpeed);
+        Assert.True(m.rewardAtStart == null && !m.rewardBool);
+        Assert.DoesNotContain(m.achievementArray, g => g.activeSelf);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    /// <summary>Checks that the run went on from where it ended, then lets the destroyer end it.</summary>
+    static void Revived(Movement m, float x, int score)
+    {
+        Assert.True(m.moveSpeed == 0.1f && m.textToDsiable.activeSelf && !m.texts.activeSelf);
+        Play.Do("wait 1.1");
+        Assert.Equal(3.8f, m.moveSpeed);
+        Assert.Equal(x, m.transform.position.x, 2);
+        Pass();
+        Assert.Equal(score + 1, m.score);
+        Until(() => m.moveSpeed == 0, 20);
+        Play.Do("wait 1.5");
+    }
+
+    [Fact]
+    public void RevivesGoOnFromWhereTheRunEnded()
+    {
+        Normal(4, ("TotalCoins", 100), ("ReviveAmount", 40));
+        Movement m = M;
+        Touch(m.specialReward);
+        End();
+        Play.Do("tap Retry", "wait 0.5", "tap Accept");
+        m = M;
+        End();
+        // One short of the challenge: a free respawn.
+        Assert.True(m.reviveButton.activeSelf && m.sureOrNot.activeSelf);
+        Assert.Equal("1 广告鱿鱼 还有300 coins.", m.sureOrNot.GetComponent<UnityEngine.UI.Text>().text);
+        float x = m.transform.position.x;
+        Play.Do("tap Respawn");
+        Revived(m, x, m.score);
+        // A revive band: a revive bought with coins, whose price then grows by 20.
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Touch(m.specialBandage);
+        End();
+        int total = Play.Pref("TotalCoins");
+        Assert.True(m.reviveButton2.activeSelf && m.sureOrNot2.activeSelf);
+        Assert.Equal("硬币总数：" + total, m.totalCoinsForRevive.text);
+        Assert.Equal("40 coins", m.reviveAmountText.text);
+        x = m.transform.position.x;
+        Play.Do("tap BuyRevive", "wait 0.45");
+        Assert.Equal(total - 40, Play.Pref("TotalCoins"));
+        Assert.Equal(60, Play.Pref("ReviveAmount"));
+        Revived(m, x, m.score);
+        // Or through a rewarded ad.
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Touch(m.specialBandage);
+        End();
+        x = m.transform.position.x;
+        Assert.Contains("Ad shown: rewardedVideo (Finished)", Play.Do("tap Revive", "wait 0.05"));
+        Revived(m, x, m.score);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void DoubleAndTheAdsButtonPayTheRunsCoinsAgain()
+    {
+        Normal(6);
+        Movement m = M;
+        Touch(m.allCoins[0]);
+        Touch(m.doubleBoost);
+        End();
+        int coins = Movement.coinCount;
+        Assert.Equal(coins, Play.Pref("TotalCoins"));
+        Assert.True(coins > 0 && m.doubleButton.activeSelf);
+        Play.Do("tap Double", "wait 0.1");
+        Assert.Equal(2 * coins, Play.Pref("TotalCoins"));
+        Assert.Equal(4, Play.Pref("Boosted"));
+        Assert.Equal("4 left", m.gameLeft.text);
+        Assert.Equal("硬币：" + 2 * coins, m.showCoins2.text);
+        Play.Do("wait 1");
+        Assert.True(m.doubleButton == null && m.fireworkForD != null);
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Touch(m.allCoins[0]);
+        Touch(m.specialVid);
+        End();
+        coins = Movement.coinCount;
+        int total = Play.Pref("TotalCoins");
+        Assert.True(m.adButton.activeSelf && !m.doubleButton.activeSelf);
+        UnityEngine.Advertisements.Advertisement.noFill = true;
+        Play.Do("tap Ads");
+        Assert.True(m.noAd.activeSelf);
+        Assert.Equal(total, Play.Pref("TotalCoins"));
+        UnityEngine.Advertisements.Advertisement.noFill = false;
+        Assert.Contains("Ad shown: rewardedVideo (Finished)", Play.Do("tap Ads"));
+        Assert.Equal(total + coins, Play.Pref("TotalCoins"));
+        Assert.Equal("硬币：" + 2 * coins, m.showCoins2.text);
+        Assert.False(m.adButton.activeSelf);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void ATrailTriedWithAnAdIsWornTheNextTenRuns()
+    {
+        Normal(1, ("TriedRounds", 0), ("NoLuck", 16));
+        Movement m = M;
+        End();
+        Assert.True(m.tryButton.activeSelf && !m.doubleButton.activeSelf);
+        Assert.Equal(0, Play.Pref("NoLuck"));
+        int index = m.tryButton.GetComponentInChildren<TryWithAds>().index;
+        Assert.Contains("Ad shown: rewardedVideo (Finished)", Play.Do("tap TryWithAds", "wait 1.5"));
+        Assert.Equal(index, Play.Pref("TryTenRound"));
+        Assert.Equal(10, Play.Pref("TriedRounds"));
+        Assert.True(m.tryButton == null);
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        Assert.Equal("Skin" + index, m.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.True(UnityEngine.Object.FindObjectOfType<CamFollow>().trails[index].activeSelf);
+        Assert.Equal(9, Play.Pref("TriedRounds"));
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void ASpottedRunsFreeSquidIsCaughtAndOpensTheRareSquidStore()
+    {
+        Normal(1, ("FreeSquid", 0), ("FreeSquidDistant", 20));
+        Movement m = M;
+        Assert.True(m.spotted && m.spottedText.activeSelf && m.squidMeter.activeSelf && m.rewardButton.activeSelf);
+        Assert.Equal("20", m.squidDistance.text);
+        Play.Do("tap Accept");
+        while (!m.spriteHolder.gameObject.activeSelf && m.score < 30) Pass();
+        Assert.True(m.spriteHolder.gameObject.activeSelf && m.score >= 17 && !m.squidMeter.activeSelf);
+        IndexCode squid = m.spriteHolder.GetComponent<IndexCode>();
+        Assert.Equal("Free Skin" + (squid.index - 9), m.spriteHolder.GetComponentInChildren<SpriteRenderer>().sprite.name);
+        Touch(m.spriteHolder.gameObject);
+        Assert.True(m.caughtIt);
+        Assert.Equal(squid.index, Play.Pref("Index"));
+        Assert.Equal(squid.code, Play.Pref(squid.index < 19 ? "FreeSquidCode" : "FreeSquidCodeII"));
+        Assert.Equal(10, Play.Pref("FreeSquid"));
+        Assert.Equal(40, Play.Pref("FreeSquidDistant"));
+        Assert.Equal(UnityEngine.Object.FindObjectOfType<CamFollow>().names[squid.index - 9], m.squidName.text);
+        End();
+        Assert.True(m.caught.activeSelf && m.caughtButton.activeSelf && !m.texts.activeSelf);
+        Play.Do("tap SquidUnlock");
+        SquidManager store = UnityEngine.Object.FindObjectOfType<SquidManager>();
+        Assert.True(store != null && !m.cam.GetComponent<Camera>().enabled);
+        Assert.Equal(store.gameObject, Camera.main.transform.parent.gameObject);
+        Play.Do("wait 0.1");
+        Assert.Equal(store.squids.Concat(store.squids2).ElementAt(squid.index - 9).gameObject, store.storePreSquid);
+        Play.Do("tap SquidUnlockBack", "wait 0.1");
+        Assert.True(store == null && m.cam.GetComponent<Camera>().enabled && m.texts.activeSelf);
         Assert.Equal(0, Engine.Errors);
     }
 }
