@@ -447,7 +447,7 @@ static partial class Scenes
     static GameObject TutorialCourse()
     {
         GameObject course = Obj("Tutorial Course");
-        float[] gaps = { 0.2f, -1.5f, 1, -2.5f, 3, 0.5f, -3, 0, 2.5f, -1, 1.5f, -2, 0, 2, -2, 1, -0.5f };
+        float[] gaps = { 0.2f, -0.3f, 0.6f, -2.5f, 3, 0.5f, -3, 0, 2.5f, -1, 1.5f, -2, 0, 2, -2, 1, -0.5f };
         for (int i = 0; i < gaps.Length; i++) Gate("Gate", 1.4f, course.transform, true, 18 + 4 * i, gaps[i]);
         Ice("Wall", Mid, Obj("Last Wall", 98, 0, course.transform).transform, 12, "SecIceBlock");
         return course;

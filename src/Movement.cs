@@ -2408,9 +2408,9 @@ public class Movement : MonoBehaviour
                             }
                         }
                         
-                        // Time.time counts from application start, not from the run, so this only
-                        // fires when the app has been open under 50 seconds.
-                        if(score >= 50 && Time.time <= 50f && !doneAchievement)
+                        // Time.timeSinceLevelLoad counts from the run's start (the scene's load), so this
+                        // fires when 50 points come within the run's first 50 seconds.
+                        if(score >= 50 && Time.timeSinceLevelLoad <= 50f && !doneAchievement)
                         {
                             if (!Preloader.achievement6)
                             {
@@ -3843,6 +3843,10 @@ public class Movement : MonoBehaviour
                     if (!revived && score > PlayerPrefs.GetInt("Highscore"))
                     {
                         PlayerPrefs.SetInt("Highscore", score);
+                        if (PlayerPrefs.GetInt("Highscore") > 40)
+                        {
+                            NativeShare.ss = true;
+                        }
                     }
 
 

@@ -60,10 +60,11 @@ public class RunTests
         return x;
     }
 
-    /// <summary>Crashes until the end screen is up.</summary>
+    /// <summary>Crashes (once a shield is over) until the end screen is up.</summary>
     internal static void End()
     {
         Movement m = M;
+        Until(() => Movement.health < 3 || m.moveSpeed == 0, 15);
         while (m.moveSpeed != 0 && Movement.health < 3) Crash();
         Until(() => m.moveSpeed == 0, 2);
         Play.Do("wait 1.5");
@@ -524,6 +525,86 @@ public class RunTests
         Assert.Equal(store.squids.Concat(store.squids2).ElementAt(squid.index - 9).gameObject, store.storePreSquid);
         Play.Do("tap SquidUnlockBack", "wait 0.1");
         Assert.True(store == null && m.cam.GetComponent<Camera>().enabled && m.texts.activeSelf);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void TheTutorialHintsItsLessonsAndEndsWithASuperDashAndHardModeHasTheHardDestroyer()
+    {
+        Play.Launch();
+        Play.Do(Go);
+        Movement m = M;
+        TutorialComments hints = m.GetComponent<TutorialComments>();
+        Assert.True(Movement.tutorial && hints.WelcomeText.activeSelf && !m.textToDsiable.activeSelf && Movement.health == 1000);
+        Assert.Equal(0.6f, hints.blueScreen.GetComponent<SpriteRenderer>().color.a);
+        Assert.Contains(Engine.Live(), g => g.name == "Tutorial Course(Clone)");
+        Assert.Contains("Scene 1 loaded", Play.Do("tap Exit"));
+        Play.Do("tap Retry", "wait 1", "tap", "wait 1");
+        m = M;
+        hints = m.GetComponent<TutorialComments>();
+        Assert.Equal(0, hints.blueScreen.GetComponent<SpriteRenderer>().color.a);
+        for (int i = 0; i < 4; i++) Play.Do("tap", "wait 0.8");
+        Assert.Equal(16, m.transform.position.x);
+        Assert.Equal("第一课：\n \n选择正确的道路", hints.WelcomeText.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(2.5f, m.moveSpeed);
+        Play.Do("tap", "wait 1");
+        Until(() => m.moveSpeed == 3.8f && m.transform.position.y > -0.4f && m.transform.position.y < 0.7f, 3);
+        Play.Do("tap", "tap", "tap");
+        Until(() => m.moveSpeed == 0, 5);
+        Assert.Equal(48, m.transform.position.x, 1);
+        Assert.True(!Movement.tutorial && m.texts.activeSelf && m.firework.activeSelf);
+        Assert.Equal(1, Play.Pref("Tutorial"));
+        Normal(1, ("Tutorial", 3));
+        m = M;
+        Assert.True(m.hard && m.destroyer == m.hardDestroyer.transform && m.hardDestroyer.activeSelf && m.moveSpeed == 4.2f);
+        Until(() => m.moveSpeed == 0, 10);
+        Assert.InRange(m.transform.position.x - m.destroyer.position.x, 0, 8);
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void FiftyInARunsFirstFiftySecondsIsAnAchievementAndABestAboveFortyIsSharedNextStart()
+    {
+        Launch(1);
+        Play.Do("wait 51", "tap Retry", "wait 0.5");
+        Movement m = M;
+        while (m.score < 50) Pass();
+        Assert.True(Time.timeSinceLevelLoad < 50);
+        Assert.Equal(100000, Play.Pref("Skilled") % 1000000 / 100000 * 100000);
+        End();
+        Assert.Equal(m.score, Play.Pref("Highscore"));
+        string shared = Play.Do("tap Screenshot", "wait 0.5");
+        Assert.Contains("Screenshot saved: screenshot.png (3840x2160)", shared);
+        Assert.Contains("Share sheet \"分享你的得分\": action ACTION_SEND, type image/jpeg", shared);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Play.Data, "screenshot.png")));
+        Assert.DoesNotContain("Share sheet", Play.Do("tap Retry", "wait 1.5"));
+        Assert.Contains("Share sheet", Play.Do("wait 1"));
+        Assert.Equal(0, Engine.Errors);
+    }
+
+    [Fact]
+    public void AfterTwentyFiveRunsTheEndScreenAsksForARating()
+    {
+        Normal(1, ("RateUs", 24));
+        Movement m = M;
+        End();
+        Assert.True(m.rateButton == null && m.playButton.activeSelf);
+        Assert.Equal(25, Play.Pref("RateUs"));
+        Play.Do("tap Retry", "wait 0.5");
+        m = M;
+        End();
+        Assert.True(m.rateButton.activeSelf && !m.texts.activeSelf && !m.playButton.activeSelf);
+        Assert.Contains("OpenURL: https://developers.facebook.com/", Play.Do("tap Rate"));
+        Play.Do("tap No", "wait 0.1");
+        Assert.Equal(60, Play.Pref("RateUs"));
+        Assert.True(m.rateButton == null && m.texts.activeSelf && m.playButton.activeSelf);
+        Assert.Contains("Scene 1 loaded", Play.Do("key Escape"));
+        Normal(1, ("RateUs", 25));
+        m = M;
+        End();
+        Play.Do("tap Remind", "wait 0.1");
+        Assert.Equal(0, Play.Pref("RateUs"));
+        Assert.True(m.rateButton == null && m.texts.activeSelf);
         Assert.Equal(0, Engine.Errors);
     }
 }
