@@ -10,6 +10,9 @@ static partial class Scenes
     // the camera, 10 units high, is centred between them. Gaps of gates are 2.8 (prefab) and 2.4
     // (prefab2) high; a gate is a parent at the gap's height with its top half as child 0 and its
     // bottom half as child 1, as Movement, Destroyer and Lerping index them.
+    // Not in the scene: TutorialMode, a second squid controller that would dash on the same taps
+    // as Movement (whose own tutorial mode runs the tutorial), and DrawCard, a card-draw view that
+    // nothing opens and that would take the run's first tap and the camera's size.
     const float Low = -4.8f, High = 3.8f, Mid = -0.5f;
 
     /// <summary>Scene 2, the run.</summary>
@@ -90,6 +93,8 @@ static partial class Scenes
         m.eightCoinEffects = Enumerable.Range(0, 8).Select(i => Effect("Coin Effect", false)).ToList();
 
         // Creatures and pickups.
+        // toCollect: the squids SpawnSpecialSquid picks by index; the health squid's colour is the
+        // one a lost heart flashes.
         m.toCollect = new[] { "ExtraHealth", "Dash", "BigGap", "Magnet" }.Select(t => Prefab(Creature(t, true))).ToList();
         m.toCollect[0].GetComponent<SpriteRenderer>().color = Color.red;
         m.preHealth = Creature("ExtraHealth", false);
@@ -98,9 +103,11 @@ static partial class Scenes
         m.preMagnet = Creature("Magnet", false);
         m.invincible = Creature("Invincible", false);
         m.doubleBoost = Creature("DoubleBoost", false);
-        for (int i = 0; i < 3; i++) Obj("Sparkle" + i, 0, 0, m.doubleBoost.transform, active: false);
+        for (int i = 0; i < 3; i++) Obj("Sparkle" + i, 0, 0, m.doubleBoost.transform, active: false); // child 2 bursts on pickup
         m.allBlueSquids = Enumerable.Range(0, 4).Select(i => Creature("ToCollect", false)).ToList();
         m.cages = Enumerable.Range(0, 3).Select(i => Cage()).ToList();
+        // The special pickups: the ad squid (its child(0)(0)(0) animates away), the Task squid (its
+        // holder animates), the revive band.
         m.specialVid = Sprite("Ad Squid", tag: "Advertisement", active: false).gameObject.Box(0.8f, 0.8f);
         Transform screen = Obj("Screen", 0, 0, Obj("Ad", 0, 0, m.specialVid.transform).transform).transform;
         Obj("Play Sign", 0, 0, screen).AddComponent<Animator>().enabled = false;
@@ -118,7 +125,9 @@ static partial class Scenes
         freeSprite.gameObject.AddComponent<Animator>();
         m.spriteHolder = free.transform;
 
-        // Effects.
+        // Effects: pooled ones hide themselves (ParticleDisable), spawned ones go (Timer); the life
+        // effect rising from a new heart shakes off the ice the squid touches (IceDestroyer), the
+        // shards of a hit fall (ObstacleMovement).
         m.dashEffect = Effect("Dash Effect", false);
         m.anotherVerySmall = Prefab(Effect("Small Star", true));
         m.anotherSmall = Prefab(Effect("Star", true));
@@ -197,6 +206,7 @@ static partial class Scenes
         m.firework = Obj("Firework", 0, 0, ui, active: false);
         m.gamePlane = Sprite("Plane", 0, 0, ui).gameObject;
         m.gamePlane.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+        // Ice passing behind the score shows through (FixIllusion).
         FixIllusion fix = Obj("Score Shade", 0, 4.25f, cam.transform).Box(17.8f, 1.5f).AddComponent<FixIllusion>();
         fix.gameObject.AddComponent<Rigidbody2D>();
         fix.alphaValue = 0.5f;
@@ -208,11 +218,11 @@ static partial class Scenes
         m.rewardButton = Obj("Challenge Buttons", 0, -2, ui, active: false);
         Obj("Accept", -2.5f, 0, m.rewardButton.transform, "Accept").Box(2, 1);
         Obj("Reject", 2.5f, 0, m.rewardButton.transform, "Reject").Box(2, 1);
-        m.spottedText = Label("Spotted", "A rare squid was spotted!", 0, 2, ui, false).gameObject;
+        m.spottedText = Label("Spotted", "发现了一只稀有鱿鱼！", 0, 2, ui, false).gameObject;
         m.squidMeter = Obj("Squid Meter", 6, 3.3f, ui, active: false);
         m.squidDistance = Label("Distance", "", 0, 0, m.squidMeter.transform);
         m.exitButton = Obj("Exit", 7.8f, 3.4f, ui, "Exit").Box(1, 1);
-        m.exitText = Label("Exit Text", "Exit", 7.8f, 3.4f, ui).gameObject;
+        m.exitText = Label("Exit Text", "退出", 7.8f, 3.4f, ui).gameObject;
         comments.blueScreen = Sprite("Dimmer", 0, 0, ui).gameObject;
         comments.blueScreen.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0.5f, 0);
         comments.WelcomeText = Label("Welcome", "欢迎！\n \n点击屏幕冲刺", 0, 1, ui, false).gameObject;
@@ -235,14 +245,15 @@ static partial class Scenes
         m.doubleButton = Obj("Double", 4, -2.5f, ui, "Double", false).Box(2, 1);
         m.doubleButton.AddComponent<ScaleDown>().enabled = false;
         m.gameLeft = Label("Games Left", "", 0, -0.8f, m.doubleButton.transform);
+        // The double-coins firework pops in and hides itself (PerfectAppear).
         m.fireworkForD = Obj("Double Firework", 4, -1, ui, active: false);
         m.fireworkForD.transform.localScale = new Vector3(0.3f, 0.3f, 1);
         m.fireworkForD.AddComponent<PerfectAppear>();
         Sprite("Spark", 0, 0, m.fireworkForD.transform).gameObject.AddComponent<Animator>().enabled = false;
-        m.noAd = Label("No Ad", "No ad is ready, try later", 0, -4.2f, ui, false).gameObject;
+        m.noAd = Label("No Ad", "暂无可用的广告", 0, -4.2f, ui, false).gameObject;
         m.adButton = Obj("Ads", 4, -4, ui, "Ads", false).Box(2, 1);
         m.adButton.AddComponent<AdButton>().noVidText = m.noAd;
-        m.adDescription = Label("Ads Text", "Watch an ad: coins x2", 4, -3.3f, ui, false).gameObject;
+        m.adDescription = Label("Ads Text", "看广告：硬币x2", 4, -3.3f, ui, false).gameObject;
         m.tryButton = Obj("Try Offer", -4, -4, ui, active: false);
         m.tryButton.AddComponent<ScaleDown>().enabled = false;
         TryWithAds tryAd = Obj("Try", 0, 0, m.tryButton.transform, "TryWithAds").Box(2, 1).AddComponent<TryWithAds>();
@@ -324,7 +335,7 @@ static partial class Scenes
         return gate;
     }
 
-    /// <summary>Challenge nine: a block low in the lane that keeps opening upward and slamming back.</summary>
+    /// <summary>Challenge nine: a block low in the lane that keeps opening upward and dropping back (Opening).</summary>
     static GameObject ChallengeNine()
     {
         GameObject root = Obj("Opening Block");
