@@ -10,10 +10,10 @@ public class RunTests
 {
     static readonly string[] Go = { "wait 1", "tap Retry", "wait 0.5" };
 
-    internal static Movement M => UnityEngine.Object.FindObjectOfType<Movement>();
+    static Movement M => UnityEngine.Object.FindObjectOfType<Movement>();
 
     /// <summary>A launch with the prefs a former launch saved (past the tutorial unless they say otherwise).</summary>
-    internal static void Launch(int seed, params (string key, int value)[] prefs)
+    static void Launch(int seed, params (string key, int value)[] prefs)
     {
         Play.Launch();
         PlayerPrefs.SetInt("Tutorial", 1);
@@ -23,13 +23,13 @@ public class RunTests
     }
 
     /// <summary>Launch, then the menu's play button.</summary>
-    internal static string Normal(int seed = 1, params (string key, int value)[] prefs)
+    static string Normal(int seed = 1, params (string key, int value)[] prefs)
     {
         Launch(seed, prefs);
         return Play.Do(Go);
     }
 
-    internal static void Until(Func<bool> done, float seconds = 10)
+    static void Until(Func<bool> done, float seconds = 10)
     {
         for (int i = 0; i < seconds * 60 && !done(); i++) Play.Do("wait 0.016");
     }
@@ -37,7 +37,7 @@ public class RunTests
     static bool Live(Movement m) => m.moveSpeed > 1 && m.dash == 0;
 
     /// <summary>Taps once a dash at the squid's height would clear the ice ahead, then waits for the landing.</summary>
-    internal static void Pass()
+    static void Pass()
     {
         Movement m = M;
         Until(() => Live(m) && !Ice(m, -0.4f, 4.5f), 3);
@@ -61,7 +61,7 @@ public class RunTests
     }
 
     /// <summary>Crashes (once a shield is over) until the end screen is up.</summary>
-    internal static void End()
+    static void End()
     {
         Movement m = M;
         Until(() => Movement.health < 3 || m.moveSpeed == 0, 15);
@@ -71,7 +71,7 @@ public class RunTests
     }
 
     /// <summary>Ice or a barrier between x+from and x+to at the squid's height.</summary>
-    internal static bool Ice(Movement m, float from, float to, float reach = 0.45f)
+    static bool Ice(Movement m, float from, float to, float reach = 0.45f)
     {
         Vector3 p = m.transform.position;
         return Engine.Colliders().Any(c =>
@@ -83,7 +83,7 @@ public class RunTests
     }
 
     /// <summary>Puts a scene object in the squid's way, as Movement's spawner does, and runs a frame.</summary>
-    internal static void Touch(GameObject pickup)
+    static void Touch(GameObject pickup)
     {
         pickup.transform.position = M.transform.position;
         pickup.SetActive(true);
@@ -107,7 +107,7 @@ public class RunTests
     public void RunStartDressesTheSquidInTheSavedSkinOrTheTrialOne()
     {
         Launch(1, ("Index", 3), ("BoughtTrail", 100), ("TriedRounds", 1), ("TryTenRound", 5));
-        Retry.sideBar = true;
+        Retry.sideBar = true; // the menu's side-bar toggle
         Play.Do(Go);
         Movement m = M;
         CamFollow follow = UnityEngine.Object.FindObjectOfType<CamFollow>();
@@ -124,7 +124,7 @@ public class RunTests
         Assert.Equal(new[] { 3 }, Enumerable.Range(0, 10).Where(i => follow.trails[i].activeSelf));
         Assert.True(follow.line.activeSelf);
         End();
-        // A trail tried in the store: this run only.
+        // A trail tried in the store (its Try button sets these, LockManager.cs:521-522): this run only.
         Preloader.tryTrail = true;
         Preloader.tryIndex = 7;
         Play.Do("tap Retry", "wait 0.5");
