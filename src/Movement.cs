@@ -2357,7 +2357,6 @@ public class Movement : MonoBehaviour
                                 }
                                 spawn = false;
                             }
-                        }
                         // Gate reached: the bounce count is cleared and the challenge timer counts
                         // gates, not seconds.
                         bounceCount = 0;
@@ -2409,9 +2408,9 @@ public class Movement : MonoBehaviour
                             }
                         }
                         
-                        // Time.time counts from application start, not from the run, so this only
-                        // fires when the app has been open under 50 seconds.
-                        if(score >= 50 && Time.time <= 50f && !doneAchievement)
+                        // Time.timeSinceLevelLoad counts from the run's start (the scene's load), so this
+                        // fires when 50 points come within the run's first 50 seconds.
+                        if(score >= 50 && Time.timeSinceLevelLoad <= 50f && !doneAchievement)
                         {
                             if (!Preloader.achievement6)
                             {
@@ -2751,8 +2750,8 @@ public class Movement : MonoBehaviour
                                 comboSpeed = 0f;
                             }
                         }
+                        }
                     }
-                }
                 else
                 {
                     // Tutorial dash: the same speed rules without spawning, plus the
@@ -2891,6 +2890,7 @@ public class Movement : MonoBehaviour
                             PlayerPrefs.SetInt("Tutorial", 1);
                         }
                     }
+                }
                 }
             }
         }
@@ -3624,6 +3624,7 @@ public class Movement : MonoBehaviour
                 Destroy(col.transform.GetChild(2).gameObject, 1f);
                 col.transform.GetChild(2).parent = null;
                 PlayerPrefs.SetInt("Appeared", 1);
+                CoinBoost.collected = true;
                 PlayerPrefs.SetInt("Boosted", 5);
                 if (!Preloader.beginner1)
                 {
@@ -3842,6 +3843,10 @@ public class Movement : MonoBehaviour
                     if (!revived && score > PlayerPrefs.GetInt("Highscore"))
                     {
                         PlayerPrefs.SetInt("Highscore", score);
+                        if (PlayerPrefs.GetInt("Highscore") > 40)
+                        {
+                            NativeShare.ss = true;
+                        }
                     }
 
 
@@ -4051,10 +4056,10 @@ public class Movement : MonoBehaviour
         if (moveSpeed != 0 && !jerkBack)
         {
             dash = 0;
-            // Leaving slow mode here returns only 0.8 of the 1.2 removed.
+            // Leaving slow mode here returns the 1.2 that entering it removed.
             if (slow)
             {
-                moveSpeed += 0.8f;
+                moveSpeed += 1.2f;
                 slow = false;
             }
             float setMoveSpeed = moveSpeed;
