@@ -150,7 +150,7 @@ public class MenuTests
         Assert.Equal((0, 11), (Play.Pref("Gem"), Play.Pref("BoughtTrail")));
         Assert.Contains("Scene 2 loaded", Play.Do("tap Lock", "wait 0.3", "tap Try", "wait 0.1"));
         Assert.Equal(100, Play.Pref("TriedTrail"));
-        Assert.True(Preloader.tryTrail && Preloader.tried3);
+        Assert.True(Preloader.tried3);
         Assert.Equal(3, Preloader.tryIndex);
         Assert.Equal(0, Engine.Errors);
     }

@@ -12,11 +12,12 @@ public class RunTests
 
     static Movement M => UnityEngine.Object.FindObjectOfType<Movement>();
 
-    /// <summary>A launch with the prefs a former launch saved (past the tutorial unless they say otherwise).</summary>
+    /// <summary>A launch with the prefs a former launch saved (past the tutorial and the first-run gift unless they say otherwise).</summary>
     static void Launch(int seed, params (string key, int value)[] prefs)
     {
         Play.Launch();
         PlayerPrefs.SetInt("Tutorial", 1);
+        PlayerPrefs.SetInt("Appeared", 2);
         foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
         PlayerPrefs.Save();
         Play.Launch(Play.Data, seed);
@@ -26,7 +27,15 @@ public class RunTests
     static string Normal(int seed = 1, params (string key, int value)[] prefs)
     {
         Launch(seed, prefs);
-        return Play.Do(Go);
+        return Start(seed);
+    }
+
+    /// <summary>The menu's play button; the run's gates follow the seed whatever the menu drew before it.</summary>
+    static string Start(int seed)
+    {
+        string shown = Play.Do("wait 1", "tap Retry");
+        UnityEngine.Random.InitState(seed);
+        return shown + Play.Do("wait 0.5");
     }
 
     static void Until(Func<bool> done, float seconds = 10)
@@ -311,7 +320,7 @@ public class RunTests
         Assert.True(m.achievementText.gameObject.activeSelf);
         Assert.Equal("第一次施展了4连冲", m.achievementText.text);
         Play.Launch(Play.Data, 14);
-        Play.Do(Go);
+        Start(14);
         m = M;
         Combo(4);
         Until(() => m.combo == 0, 3);
