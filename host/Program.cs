@@ -56,30 +56,31 @@ public static class Program
         }
     }
 
-    /// <summary>Enabled colliders of active objects that the main camera shows.</summary>
-    static BoxCollider2D[] OnScreen()
+    /// <summary>Enabled colliders of active objects that the main camera shows, each with the middle of its part on screen.</summary>
+    static (BoxCollider2D box, Vector2 at)[] OnScreen()
     {
         Camera cam = Camera.main;
-        if (cam == null) return new BoxCollider2D[0];
-        return Engine.Colliders().Where(c =>
+        if (cam == null) return new (BoxCollider2D, Vector2)[0];
+        Vector3 low = cam.ScreenToWorldPoint(Vector3.zero), high = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
+        return Engine.Colliders().Select(c =>
         {
-            Vector3 s = cam.WorldToScreenPoint(c.transform.TransformPoint(c.offset));
-            return s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height;
-        }).ToArray();
+            c.Bounds(out Vector2 min, out Vector2 max);
+            float x0 = Math.Max(min.x, low.x), x1 = Math.Min(max.x, high.x), y0 = Math.Max(min.y, low.y), y1 = Math.Min(max.y, high.y);
+            return (box: c, at: x0 <= x1 && y0 <= y1 ? new Vector2((x0 + x1) / 2, (y0 + y1) / 2) : (Vector2?)null);
+        }).Where(v => v.at.HasValue).Select(v => (v.box, v.at.Value)).ToArray();
     }
 
     static void Tap(string tag, int n)
     {
-        BoxCollider2D target = OnScreen().Where(c => c.tag == tag).Skip(n - 1).FirstOrDefault();
-        if (target == null)
+        var target = OnScreen().Where(v => v.box.tag == tag).Skip(n - 1).FirstOrDefault();
+        if (target.box == null)
         {
             Engine.Print($"nothing tagged {tag} on screen");
             return;
         }
-        Vector3 world = target.transform.TransformPoint(target.offset);
-        RaycastHit2D hit = Physics2D.Raycast(world, Vector2.zero);
+        RaycastHit2D hit = Physics2D.Raycast(target.at, Vector2.zero);
         Engine.Print($"tap {tag}: hit {hit.transform.name} ({hit.transform.tag})");
-        Engine.Press(Camera.main.WorldToScreenPoint(world));
+        Engine.Press(Camera.main.WorldToScreenPoint(target.at));
         Engine.Frame();
     }
 
@@ -89,6 +90,13 @@ public static class Program
         foreach (GameObject go in Engine.Live().Where(o => o.activeInHierarchy))
             foreach (Text t in go.components.OfType<Text>())
                 if (t.enabled && t.text.Trim() != "") Engine.Print($"  {go.name}: {t.text.Replace("\n", " / ")}");
-        Engine.Print("  tappable: " + string.Join(", ", OnScreen().Select(c => c.tag).Where(t => t != "Untagged").Distinct()));
+        var shown = OnScreen().Where(v => v.box.tag != "Untagged").Select(v => v.box).ToList();
+        Engine.Print("  tappable: " + string.Join(", ", shown.Select(c => c.tag).Distinct()));
+        // Where each tagged box is, so that a run can be aimed as on a screen.
+        foreach (BoxCollider2D c in shown)
+        {
+            c.Bounds(out Vector2 min, out Vector2 max);
+            Engine.Print($"    {c.tag} at x {min.x:F1} to {max.x:F1}, y {min.y:F1} to {max.y:F1}");
+        }
     }
 }
