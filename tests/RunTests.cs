@@ -319,6 +319,10 @@ public class RunTests
         Assert.Equal(10.7f, m.notification.transform.localPosition.y, 2);
         Assert.True(m.achievementText.gameObject.activeSelf);
         Assert.Equal("第一次施展了4连冲", m.achievementText.text);
+        // Back in the menu, the achievements button shows that a reward waits.
+        End();
+        Play.Do("tap MainMenu", "wait 5");
+        Assert.Equal(Color.yellow, Engine.Live().Single(o => o.name == "Reward badge").GetComponent<SpriteRenderer>().color);
         Play.Launch(Play.Data, 14);
         Start(14);
         m = M;
