@@ -27,6 +27,16 @@ static class Build
         return go;
     }
 
+    /// <summary>A camera tagged MainCamera at (x, y), 10 in front of the world, with its listener.</summary>
+    internal static GameObject Cam(string name, float x = 0, float y = 0, Transform parent = null, bool active = true)
+    {
+        GameObject cam = Obj(name, x, y, parent, "MainCamera", active);
+        cam.transform.localPosition = new Vector3(x, y, -10);
+        cam.AddComponent<Camera>();
+        cam.AddComponent<AudioListener>();
+        return cam;
+    }
+
     internal static Text Label(string name, string text = "", float x = 0, float y = 0, Transform parent = null, bool active = true)
     {
         Text t = Obj(name, x, y, parent, active: active).AddComponent<Text>();

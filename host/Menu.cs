@@ -14,10 +14,7 @@ static partial class Scenes
     /// </summary>
     static void Menu()
     {
-        GameObject cam = Obj("Main Camera", 0, 0, tag: "MainCamera");
-        cam.transform.localPosition = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
+        GameObject cam = Cam("Main Camera");
         Quit quit = cam.AddComponent<Quit>();
 
         // The splash layers (Quit fades them) and the background with its effects.
@@ -124,10 +121,7 @@ static partial class Scenes
         Sprite("Web", -7.5f, -3.5f, buttons, "Web").gameObject.Box().AddComponent<ClickToWeb>().webHTML = "https://example.com/";
         ShiftToStore shift = Sprite("Market", 7, -0.5f, buttons, "Market").gameObject.Box().AddComponent<ShiftToStore>();
         shift.cam1 = cam;
-        shift.cam2 = Obj("Market camera", 0, 40, tag: "MainCamera", active: false);
-        shift.cam2.transform.localPosition = new Vector3(0, 40, -10);
-        shift.cam2.AddComponent<Camera>();
-        shift.cam2.AddComponent<AudioListener>();
+        shift.cam2 = Cam("Market camera", 0, 40, active: false);
         Sprite("Back to menu", -7.5f, 44, tag: "MainMenu").gameObject.Box();
         SpriteRenderer fade = Sprite("Fade");
         fade.color = new Color(1, 1, 1, 0);
@@ -151,10 +145,7 @@ static partial class Scenes
     static GameObject CharacterStore()
     {
         GameObject root = Obj("Character store");
-        GameObject cam = Obj("Store camera", 0, 0, root.transform, "MainCamera");
-        cam.transform.localPosition = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
+        GameObject cam = Cam("Store camera", 0, 0, root.transform);
         LockManager store = cam.AddComponent<LockManager>();
         CharacterSelection selection = root.AddComponent<CharacterSelection>();
         selection.lightGrey = LightGrey;
@@ -236,10 +227,7 @@ static partial class Scenes
     static GameObject AchievementScreen()
     {
         GameObject root = Obj("Achievements screen");
-        GameObject cam = Obj("Achievements camera", 0, 0, root.transform, "MainCamera");
-        cam.transform.localPosition = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
+        GameObject cam = Cam("Achievements camera", 0, 0, root.transform);
         GameObject list = Obj("Achievement list", 0, 0, root.transform);
         Achievements a = list.AddComponent<Achievements>();
         var rows = new Text[19];
@@ -276,10 +264,7 @@ static partial class Scenes
     static GameObject RareSquidStore()
     {
         GameObject root = Obj("Rare squid store");
-        GameObject cam = Obj("Rare store camera", 0, 0, root.transform, "MainCamera");
-        cam.transform.localPosition = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
+        GameObject cam = Cam("Rare store camera", 0, 0, root.transform);
         SquidManager manager = root.AddComponent<SquidManager>();
         SpriteRenderer Squid(string name, float x, float y, int index)
         {

@@ -19,10 +19,7 @@ static partial class Scenes
     static void Run()
     {
         // The camera, with the HUD and the end screen 5 units in front of the world (z -5).
-        GameObject cam = Obj("Main Camera", tag: "MainCamera");
-        cam.transform.localPosition = new Vector3(3.5f, Mid, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
+        GameObject cam = Cam("Main Camera", 3.5f, Mid);
         CamFollow follow = cam.AddComponent<CamFollow>();
         cam.AddComponent<NativeShare>();
         Transform ui = Obj("UI", 0, 0, cam.transform).transform;
@@ -292,7 +289,7 @@ static partial class Scenes
         caught.playText = m.showScore2.gameObject;
         caught.sureOrNot = m.sureOrNot;
         caught.reviveButton = m.reviveButton;
-        m.freeSquidScene = Prefab(SquidStore());
+        m.freeSquidScene = RareSquidStore();
         m.giftAnim = Gift(cam, m);
 
         Fill(m, "extra", "storeIceTeleport", "checkIceTeleport", "challengeThree", "challengeFour", "storeStar",
@@ -418,37 +415,6 @@ static partial class Scenes
         click.au = Obj("Music", 0, 0, box.transform).AddComponent<AudioSource>();
         Fill(click);
         return gift;
-    }
-
-    /// <summary>The rare squid store opened from the end screen, with a camera of its own.</summary>
-    static GameObject SquidStore()
-    {
-        GameObject store = Obj("Rare Squid Store");
-        GameObject cam = Obj("Store Camera", 0, 0, store.transform, "MainCamera");
-        cam.transform.localPosition = new Vector3(0, 0, -10);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioListener>();
-        Obj("Back", -7, 4, store.transform, "SquidUnlockBack").Box(1.5f, 1);
-        SquidManager manager = store.AddComponent<SquidManager>();
-        SpriteRenderer Squid(string name, int index, float x, float y)
-        {
-            SpriteRenderer s = Sprite(name, x, y, store.transform, "FreeSquid");
-            s.color = new Color(0, 0, 0, 1);
-            s.gameObject.Box(1, 1).GetComponent<BoxCollider2D>().enabled = false;
-            s.gameObject.AddComponent<Animator>().enabled = false;
-            s.gameObject.AddComponent<Index>().index = index;
-            return s;
-        }
-        manager.boughtSquids = Enumerable.Range(0, 8).Select(i => Squid("Squid" + (i + 1), i + 1, -7 + 2 * i, 2.5f)).ToList();
-        manager.squids = Enumerable.Range(0, 10).Select(i => Squid("Rare Squid" + (i + 1), i + 9, -8 + 1.7f * i, 0.5f)).ToList();
-        manager.squids2 = Enumerable.Range(0, 10).Select(i => Squid("Rare Squid" + (i + 11), i + 19, -8 + 1.7f * i, -1.5f)).ToList();
-        Obj("Lock", 0, 0, manager.squids[8].transform);
-        manager.col = manager.squids.Select(s => s.GetComponent<BoxCollider2D>()).ToList();
-        manager.col2 = manager.squids2.Select(s => s.GetComponent<BoxCollider2D>()).ToList();
-        manager.boughtCol = manager.boughtSquids.Select(s => s.GetComponent<BoxCollider2D>()).ToList();
-        Fill(manager, "storePreSquid");
-        manager.limitedEdiInvade.transform.SetParentLocal(store.transform);
-        return store;
     }
 
     /// <summary>
