@@ -298,8 +298,8 @@ static partial class Scenes
         follow.player = squid.transform;
         follow.line = line;
         follow.freeSquidHolder = freeSprite.transform;
-        follow.sprites = Enumerable.Range(0, 29).Select(i => new UnityEngine.Sprite { name = "Skin" + i }).ToList();
-        follow.freeSprites = Enumerable.Range(0, 20).Select(i => new UnityEngine.Sprite { name = "Free Skin" + i }).ToList();
+        follow.sprites = Blanks<UnityEngine.Sprite>(29, "Skin");
+        follow.freeSprites = Blanks<UnityEngine.Sprite>(20, "Free Skin");
         follow.names = Enumerable.Range(0, 20).Select(i => "稀有鱿鱼" + (i + 1)).ToList();
         follow.trails = trails;
     }
