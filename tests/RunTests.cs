@@ -273,7 +273,15 @@ public class RunTests
         Until(() => m.dash == 0, 1);
         Assert.Equal(teleport.teleportPos, m.transform.position.y, 3);
         Assert.True(m.transform.position.x > teleport.transform.position.x);
+        // A moving gate the destroyer takes inside the score shade leaves the shade as it goes.
+        Transform moving = m.blockParent.children.First(g => g.gameObject.activeSelf);
+        moving.position = new Vector3(m.transform.position.x - 3, moving.position.y, 0);
+        moving.gameObject.AddComponent<MovvingIce>();
+        SpriteRenderer ice = moving.GetChild(0).GetComponent<SpriteRenderer>();
+        Until(() => ice.color.a == 0.5f, 3);
+        Assert.Equal(0.5f, ice.color.a);
         Until(() => m.moveSpeed == 0, 30);
+        Assert.True(moving == null && ice.color.a == 1);
         Assert.True(m.texts.activeSelf);
         Assert.InRange(m.destroyer.position.x - m.transform.position.x, -1.5f, 1);
         Assert.Equal(0, Engine.Errors);
