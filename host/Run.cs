@@ -104,15 +104,16 @@ static partial class Scenes
         m.allBlueSquids = Enumerable.Range(0, 4).Select(i => Creature("ToCollect", false)).ToList();
         m.cages = Enumerable.Range(0, 3).Select(i => Cage()).ToList();
         // The special pickups: the ad squid (its child(0)(0)(0) animates away), the Task squid (its
-        // holder animates), the revive band.
-        m.specialVid = Sprite("Ad Squid", tag: "Advertisement", active: false).gameObject.Box(0.8f, 0.8f);
+        // holder animates), the revive band. Placed at y 4, their boxes reach down to 3.2, below the
+        // squid's top when it turns at the top wall (above upperLimit - 0.8).
+        m.specialVid = Sprite("Ad Squid", tag: "Advertisement", active: false).gameObject.Box(0.8f, 1.6f);
         Transform screen = Obj("Screen", 0, 0, Obj("Ad", 0, 0, m.specialVid.transform).transform).transform;
         Obj("Play Sign", 0, 0, screen).AddComponent<Animator>().enabled = false;
         GameObject taskHolder = Obj("Task Holder");
         taskHolder.AddComponent<Animator>().enabled = false;
-        m.specialReward = Sprite("Task", 0, 0, taskHolder.transform, "Task", false).gameObject.Box(0.8f, 0.8f);
+        m.specialReward = Sprite("Task", 0, 0, taskHolder.transform, "Task", false).gameObject.Box(0.8f, 1.6f);
         m.specialReward.AddComponent<Animator>();
-        m.specialBandage = Sprite("Revive Band", tag: "ReviveBand", active: false).gameObject.Box(0.8f, 0.8f);
+        m.specialBandage = Sprite("Revive Band", tag: "ReviveBand", active: false).gameObject.Box(0.8f, 1.6f);
 
         // The free squid of a spotted run: CamFollow dresses it, Movement releases it and catches it.
         GameObject free = Obj("Free Squid", tag: "FreeSquid", active: false).Box(0.7f, 0.7f);

@@ -99,6 +99,14 @@ public class RunTests
         Play.Do("wait 0.016");
     }
 
+    /// <summary>Puts a special pickup on the top wall (y 4) where the squid is, as Movement's spawner does, and waits for a bounce there.</summary>
+    static void OnTop(GameObject pickup)
+    {
+        pickup.transform.position = new Vector2(M.transform.position.x, 4f);
+        pickup.SetActive(true);
+        Play.Do("wait 1.2");
+    }
+
     /// <summary>Taps n times at once when the first n-1 gates ahead share a height the squid is at.</summary>
     static void Combo(int n)
     {
@@ -370,7 +378,7 @@ public class RunTests
     {
         Normal(4, ("TotalCoins", 100));
         Movement m = M;
-        Touch(m.specialReward);
+        OnTop(m.specialReward);
         End();
         Play.Do("tap Retry", "wait 0.5");
         m = M;
@@ -382,7 +390,7 @@ public class RunTests
         Assert.Equal(3.8f, m.moveSpeed);
         Assert.True(m.achievementArray[4].activeSelf);
         Assert.Equal("0/1", m.achievementCount.text);
-        Touch(m.specialVid);
+        OnTop(m.specialVid);
         Assert.Equal("1/1", m.achievementCount.text);
         Touch(m.specialReward);
         End();
@@ -436,7 +444,7 @@ public class RunTests
         // A revive band: a revive bought with coins, whose price then grows by 20.
         Play.Do("tap Retry", "wait 0.5");
         m = M;
-        Touch(m.specialBandage);
+        OnTop(m.specialBandage);
         End();
         int total = Play.Pref("TotalCoins");
         Assert.True(m.reviveButton2.activeSelf && m.sureOrNot2.activeSelf);
