@@ -3843,7 +3843,7 @@ public class Movement : MonoBehaviour
                     if (!revived && score > PlayerPrefs.GetInt("Highscore"))
                     {
                         PlayerPrefs.SetInt("Highscore", score);
-                        if (PlayerPrefs.GetInt("Highscore") > 40)
+                        if (score > 40)
                         {
                             NativeShare.ss = true;
                         }

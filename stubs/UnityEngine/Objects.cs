@@ -217,9 +217,7 @@ namespace UnityEngine
             {
                 Vector3 pos = position, scale = lossyScale;
                 float rot = eulerAngles.z;
-                parentT?.children.Remove(this);
-                parentT = value;
-                value?.children.Add(this);
+                SetParentLocal(value);
                 position = pos;
                 Vector3 ps = value == null ? new Vector3(1, 1, 1) : value.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
