@@ -126,6 +126,7 @@ public class Movement : MonoBehaviour
     int lucky=-1;
     float saveMoveSpeed;
     float saveDestroyerSpeed;
+    Coroutine destroyerRoutine;
     bool revived;
     public static bool adsForRevive;
     public GameObject exitText, exitButton;
@@ -301,7 +302,7 @@ public class Movement : MonoBehaviour
             bgTwo = bgList[0];
             bgThree = bgList[1];
         }
-        else if (g == 3)
+        else if (g == 0)
         {
             bgTwo = bgList[2];
             bgThree = bgList[0];
@@ -539,7 +540,7 @@ public class Movement : MonoBehaviour
                 StartCoroutine(SpawnSpecialSquid());
                 if (!hard)
                 {
-                    StartCoroutine(DestroyerMovement());
+                    destroyerRoutine = StartCoroutine(DestroyerMovement());
                 }
                 Destroy(rewardAtStart);
                 Destroy(giftAnim);
@@ -816,7 +817,7 @@ public class Movement : MonoBehaviour
                         StartCoroutine(SpawnSpecialSquid());
                         if (!hard)
                         {
-                            StartCoroutine(DestroyerMovement());
+                            destroyerRoutine = StartCoroutine(DestroyerMovement());
                         }
                         if (!spotted)
                         {
@@ -853,7 +854,7 @@ public class Movement : MonoBehaviour
                         StartCoroutine(SpawnSpecialSquid());
                         if (!hard)
                         {
-                            StartCoroutine(DestroyerMovement());
+                            destroyerRoutine = StartCoroutine(DestroyerMovement());
                         }
 
                        
@@ -3089,7 +3090,7 @@ public class Movement : MonoBehaviour
             bgThree.SetActive(false);
         }
         // The game-over screen is set up once: the moveSpeed != 0 check makes the next frame skip
-        // it. destroyerMoveInterval 100 stalls DestroyerMovement.
+        // it. DestroyerMovement stops until a revive starts it again.
         if (combo == 100)
         {
             if (moveSpeed != 0)
@@ -3099,6 +3100,10 @@ public class Movement : MonoBehaviour
                 imageToDsiable.SetActive(false);
                 saveDestroyerSpeed = destroyerMoveInterval;
                 destroyerMoveInterval = 100f;
+                if (destroyerRoutine != null)
+                {
+                    StopCoroutine(destroyerRoutine);
+                }
                 texts.SetActive(true);
                 if (revived)
                 {
@@ -4338,21 +4343,25 @@ public class Movement : MonoBehaviour
         dontSpawnObs = true;
         if (moveSpeed < 1)
         {
-            if (score >= 20 && moveSpeed < 3.9f)
+            if (score >= 80)
             {
-                moveSpeed = 4f;
+                moveSpeed = 4.6f;
             }
-            else if (score >= 40 && moveSpeed < 4.1f)
-            {
-                moveSpeed = 4.2f;
-            }
-            else if (score >= 60 && moveSpeed < 4.3f)
+            else if (score >= 60)
             {
                 moveSpeed = 4.4f;
             }
-            else if (score >= 80 && moveSpeed < 4.4f)
+            else if (score >= 40)
             {
-                moveSpeed = 4.6f;
+                moveSpeed = 4.2f;
+            }
+            else if (score >= 20)
+            {
+                moveSpeed = 4f;
+            }
+            else
+            {
+                moveSpeed = 3.8f;
             }
         }
 
@@ -4362,7 +4371,7 @@ public class Movement : MonoBehaviour
         }
         if (!hard)
         {
-            StopCoroutine(DestroyerMovement());
+            StopCoroutine(destroyerRoutine);
         }
         // The destroyer is put 24 units behind, and the player gets a magnet and invincibility for
         // the restart.
@@ -4371,7 +4380,7 @@ public class Movement : MonoBehaviour
         destroyerMoveInterval = 0.9f;
         if (!hard)
         {
-            StartCoroutine(DestroyerMovement());
+            destroyerRoutine = StartCoroutine(DestroyerMovement());
         }
         
         StopCoroutine(DelayForAds());
@@ -4625,8 +4634,8 @@ public class Movement : MonoBehaviour
     }
 
     /// <summary>
-    /// This reschedules itself every interval for the whole run. An interval of 100 effectively
-    /// pauses it.
+    /// This reschedules itself every interval until the run ends (destroyerRoutine holds the next
+    /// one); a revive starts it again.
     /// </summary>
     IEnumerator DestroyerMovement()
     {
@@ -4670,7 +4679,7 @@ public class Movement : MonoBehaviour
         
         destroyerPos = destroyer.position.x + destroyerIncrease;
         smallDestroyer.position = new Vector2(smallDestroyer.position.x + 0.1f, smallDestroyer.position.y);
-        StartCoroutine(DestroyerMovement());
+        destroyerRoutine = StartCoroutine(DestroyerMovement());
     }
 
     IEnumerator CoinIncrease()
@@ -4910,8 +4919,11 @@ public class Movement : MonoBehaviour
     /// </summary>
     IEnumerator BriefStun()
     {
-        
-        saveMoveSpeed = moveSpeed;
+        // A stun during another keeps the speed the first one saved.
+        if (moveSpeed != 0.1f)
+        {
+            saveMoveSpeed = moveSpeed;
+        }
         moveSpeed = 0.1f;
         yield return new WaitForSeconds(0.2f);
         reached = !reached;

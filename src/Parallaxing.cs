@@ -8,6 +8,8 @@ public class Parallaxing : MonoBehaviour
 {
 	public static bool move;
 	public static bool moveBack;
+	// The frame in which each flag was taken, so every piece acts on it in that frame.
+	static int moveFrame = -1, moveBackFrame = -1;
 	public float moveInterval;
 	private float movePos;
 	
@@ -21,7 +23,7 @@ public class Parallaxing : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (move == true)
+		if (move == true || moveFrame == Time.frameCount)
 		{
 			// More than 20 units behind the player, the piece is placed 30.5 to 40.5 units ahead,
 			// so the backgrounds do not line up evenly.
@@ -34,13 +36,15 @@ public class Parallaxing : MonoBehaviour
 			}
 			movePos -= moveInterval;
 			move = false;
+			moveFrame = Time.frameCount;
 		}
 		
-		if (moveBack == true)
+		if (moveBack == true || moveBackFrame == Time.frameCount)
 		{
 			// Cancels any pending step by making the current position the target.
 			movePos = transform.position.x;
 			moveBack = false;
+			moveBackFrame = Time.frameCount;
 		}
 		
 		if (!Mathf.Approximately(transform.position.x, movePos))

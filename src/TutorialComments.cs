@@ -126,14 +126,17 @@ public class TutorialComments : MonoBehaviour
                 blueScreenColor.color.b, 0f), Time.deltaTime * 3f);
             textHolder.color = Color.Lerp(textHolder.color, new Color(255f, 255f, 255f, 0f), Time.deltaTime * 4f);
 
-            // Lerp never reaches zero, so below 0.1 it snaps to clear. This repeats every frame
-            // after fading, so gateCount keeps rising until fadeComment resets.
+            // Lerp never reaches zero, so below 0.1 it snaps to clear. gateCount counts the hint
+            // once, on the frame the dimmer clears.
             if (blueScreenColor.color.a <= 0.1f)
             {
+                if (blueScreenColor.color.a > 0)
+                {
+                    movement.gateCount++;
+                }
                 blueScreenColor.color = new Color(blueScreenColor.color.r, blueScreenColor.color.g, blueScreenColor.color.b, 0f);
                 textHolder.color = new Color(255f, 255f, 255f, 0f);
                 movement.moveSpeed = 3.8f;
-                movement.gateCount++;
             }
             // Exact x values 4, 24, 44, 60 and 72 re-arm the next hint ahead of its stop.
             if (transform.position.x == 4 || transform.position.x == 24 || transform.position.x == 44 || transform.position.x == 60 || transform.position.x == 72)

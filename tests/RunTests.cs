@@ -167,7 +167,12 @@ public class RunTests
         Assert.True(low < -4 && high > 3, $"{low} {high}");
         Assert.Equal(0, m.transform.position.x);
         Until(() => Live(m) && !Ice(m, -0.4f, 4.5f));
+        // Each background piece steps back on the dash.
+        var rocks = Engine.Live().Select(o => o.GetComponent<Parallaxing>()).Where(p => p != null).ToList();
+        var xs = rocks.Select(r => r.transform.position.x).ToList();
         Play.Do("tap", "wait 0.5");
+        Assert.Equal(3, rocks.Count);
+        Assert.All(rocks.Zip(xs), r => Assert.InRange(r.Second - r.First.transform.position.x, 0.2f, 0.5f));
         Assert.Equal(4.1f, m.dashPos);
         Assert.Equal(4, m.transform.position.x, 3);
         Assert.Equal(1, m.score);
@@ -412,13 +417,14 @@ public class RunTests
         Assert.Equal(0, Engine.Errors);
     }
 
-    /// <summary>Checks that the run went on from where it ended, then lets the destroyer end it.</summary>
+    /// <summary>Checks that the run went on from where it ended with one destroyer stepping, then lets it end the run.</summary>
     static void Revived(Movement m, float x, int score)
     {
         Assert.True(m.moveSpeed == 0.1f && m.textToDsiable.activeSelf && !m.texts.activeSelf);
         Play.Do("wait 1.1");
         Assert.Equal(3.8f, m.moveSpeed);
         Assert.Equal(x, m.transform.position.x, 2);
+        Assert.Single(m.coroutines, c => c.routine.GetType().Name.Contains("DestroyerMovement"));
         Pass();
         Assert.Equal(score + 1, m.score);
         Until(() => m.moveSpeed == 0, 20);
@@ -455,11 +461,16 @@ public class RunTests
         Assert.Equal(total - 40, Play.Pref("TotalCoins"));
         Assert.Equal(60, Play.Pref("ReviveAmount"));
         Revived(m, x, m.score);
-        // Or through a rewarded ad.
+        // Or through a rewarded ad, after a run ended by a second ice hit inside the first one's stun.
         Play.Do("tap Retry", "wait 0.5");
         m = M;
         Touch(m.specialBandage);
-        End();
+        var ice = m.blockParent.children.Where(g => g.gameObject.activeSelf).Select(g => g.GetChild(0).gameObject).ToList();
+        Touch(ice[0]);
+        Assert.Equal(0.1f, m.moveSpeed);
+        Touch(ice[1]);
+        Until(() => m.moveSpeed == 0, 2);
+        Play.Do("wait 1.5");
         x = m.transform.position.x;
         Assert.Contains("Ad shown: rewardedVideo (Finished)", Play.Do("tap Revive", "wait 0.05"));
         Revived(m, x, m.score);
@@ -576,7 +587,10 @@ public class RunTests
         Assert.Equal(16, m.transform.position.x);
         Assert.Equal("第一课：\n \n选择正确的道路", hints.WelcomeText.GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(2.5f, m.moveSpeed);
+        // Four gates and the welcome hint are counted, then this hint once it has faded.
+        Assert.Equal(5, m.gateCount);
         Play.Do("tap", "wait 1");
+        Assert.Equal(6, m.gateCount);
         Until(() => m.moveSpeed == 3.8f && m.transform.position.y > -0.4f && m.transform.position.y < 0.7f, 3);
         Play.Do("tap", "tap", "tap");
         Until(() => m.moveSpeed == 0, 5);

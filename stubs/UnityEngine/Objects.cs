@@ -172,6 +172,7 @@ namespace UnityEngine
 
         /// <summary>Stops only a running coroutine of this very enumerator.</summary>
         public void StopCoroutine(IEnumerator routine) => coroutines.RemoveAll(c => ReferenceEquals(c.routine, routine));
+        public void StopCoroutine(Coroutine routine) => coroutines.Remove(routine);
         public void StopAllCoroutines() => coroutines.Clear();
     }
 

@@ -17,6 +17,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; } = 1f / 60;
         public static float time { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
+        public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode { None, Space, Escape }
