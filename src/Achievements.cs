@@ -188,10 +188,9 @@ public class Achievements : MonoBehaviour
             {
                 images[9].GetComponent<SpriteRenderer>().color = Color.yellow;
                 // Achievements 10, 11 and 12 share row images[9]. A reward icon for 11 is spawned
-                // only while 12 is neither earned nor claimed, or while 10 is neither earned nor
-                // claimed, so a higher score tier that is still pending takes the row instead of
-                // the lower one.
-                if (!Preloader.achievement12 && !Preloader.collect12 || !Preloader.achievement10 && !Preloader.collect10)
+                // only while 12 and 10 are each neither earned nor claimed, so a higher score tier
+                // takes the row instead of the lower one.
+                if (!Preloader.achievement12 && !Preloader.collect12 && !Preloader.achievement10 && !Preloader.collect10)
                 {
                     GameObject instance = Instantiate(rewardIcon, new Vector2(rewardIcon.transform.position.x, images[9].transform.position.y + 0.05f),
                 Quaternion.identity);
@@ -502,9 +501,9 @@ public class Achievements : MonoBehaviour
                     hit.transform.localScale = new Vector2(hit.transform.localScale.x * -1, hit.transform.localScale.y);
                 }
 
-                // enableClick stays true from a claim until CoinIncrease finishes, so a second
-                // reward cannot be claimed while one is still being counted.
-                if (hit.transform.tag == "Lock" && enableClick == false)
+                // enableClick stays true from a claim until CoinIncrease finishes, and the popup
+                // stays until it is closed, so a second reward cannot be claimed while one is open.
+                if (hit.transform.tag == "Lock" && enableClick == false && storeReward == null)
                 {
                     // The icon's parent object is removed one second after the tap.
                     Destroy(hit.transform.parent.gameObject, 1f);
@@ -645,7 +644,7 @@ public class Achievements : MonoBehaviour
                         Preloader.collect11 = true;
                         // Mirrors the Start() rule for the shared score row: only recolour it
                         // green when no higher tier still owns the row.
-                        if (!Preloader.achievement12 && !Preloader.collect12 || !Preloader.achievement10 && !Preloader.collect10)
+                        if (!Preloader.achievement12 && !Preloader.collect12 && !Preloader.achievement10 && !Preloader.collect10)
                         {
                             images[9].GetComponent<SpriteRenderer>().color = Color.green;
                         }

@@ -103,8 +103,7 @@ public class NumPad : MonoBehaviour
         {
             if (correctCode == 6 && !PlayerPrefs.HasKey("FreeGems"))
             {
-                // The gem count is set to 10 rather than increased, so existing gems are replaced.
-                PlayerPrefs.SetInt("Gem", 10);
+                PlayerPrefs.SetInt("Gem", PlayerPrefs.GetInt("Gem") + 10);
                 PlayerPrefs.SetInt("FreeGems", 1);
             }
             // This still runs every frame while inputCount is 6, so Delay may start several times

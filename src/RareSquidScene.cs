@@ -50,6 +50,7 @@ public class RareSquidScene : MonoBehaviour
 				{
 					Destroy(storeScene);
 					storeScene = null;
+					storing = false;
 					if (cam != null)
 					{
 						cam.GetComponent<Camera>().enabled = true;

@@ -102,10 +102,11 @@ public class Retry : MonoBehaviour
                 if (hit.transform.tag == "Previous" && enableClick == true)
                 {
                     Destroy(storeChaScene);
-                    // This assumes cam is set, unlike the opening branches, which check it for
-                    // null.
-                    cam.GetComponent<Camera>().enabled = true;
-                    cam.GetComponent<AudioListener>().enabled = true;
+                    if (cam != null)
+                    {
+                      cam.GetComponent<Camera>().enabled = true;
+                      cam.GetComponent<AudioListener>().enabled = true;
+                    }
                     enableClick = false;
                 }
                 if (hit.transform.tag == "Achievements" && enableClick == false)
@@ -131,8 +132,11 @@ public class Retry : MonoBehaviour
                     if (storeChaScene != null)
                     {
                         Destroy(storeChaScene);
-                        cam.GetComponent<Camera>().enabled = true;
-                        cam.GetComponent<AudioListener>().enabled = true;
+                        if (cam != null)
+                        {
+                            cam.GetComponent<Camera>().enabled = true;
+                            cam.GetComponent<AudioListener>().enabled = true;
+                        }
                         enableClick = false;
                         if (trigger != null)
                         {

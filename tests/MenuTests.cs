@@ -170,13 +170,13 @@ public class MenuTests
     [Fact]
     public void NumberPadGivesTenGemsOnlyForTheRightSixTaps()
     {
-        Launch(("Appeared", 2));
+        Launch(("Appeared", 2), ("Gem", 15));
         Play.Do("wait 5", "tap Character", "wait 0.1", "tap BuyGems", "wait 0.3",
             "tap Barrier", "tap ToCollect", "tap WasteProduct", "tap Dash", "tap Magnet", "tap Coins", "wait 0.5");
         Assert.False(PlayerPrefs.HasKey("FreeGems"));
         Assert.Contains("nothing tagged ToCollect", Play.Do("tap ToCollect"));
         Play.Do("tap BuyGems", "wait 0.3", "tap ToCollect", "tap Barrier", "tap WasteProduct", "tap Dash", "tap Magnet", "tap Coins", "wait 0.5");
-        Assert.Equal((10, 1), (Play.Pref("Gem"), Play.Pref("FreeGems")));
+        Assert.Equal((25, 1), (Play.Pref("Gem"), Play.Pref("FreeGems")));
         Assert.Contains("nothing tagged ToCollect", Play.Do("tap BuyGems", "wait 0.3", "tap ToCollect"));
         Assert.Equal(0, Engine.Errors);
     }
@@ -192,6 +192,9 @@ public class MenuTests
         Assert.Contains("nothing tagged FreeSquid", Play.Do("tap FreeSquid 3", "tap FreeSquid 4"));
         Assert.Equal(12, Play.Pref("Index"));
         Assert.Contains("tappable: Retry", Play.Do("tap SquidUnlockBack", "wait 0.1", "show"));
+        // Back there, Escape asks to quit.
+        Assert.Contains("Quit prompt: Quit?", Play.Do("key Escape", "wait 0.5", "show"));
+        Play.Do("tap Magnet");
         Assert.Contains("tappable: Retry", Play.Do("tap SquidUnlock", "wait 0.1", "key Escape", "wait 0.1", "show"));
         Assert.Equal(0, Engine.Errors);
     }
@@ -206,7 +209,8 @@ public class MenuTests
         Assert.Contains("Row text 9: 获得70分", shown);
         Assert.DoesNotContain("Row text 1:", shown);
         Assert.Equal(1, Play.Pref("Skilled"));
-        Play.Do("tap Lock", "tap Player", "wait 3", "tap Player", "wait 1");
+        // Another reward can be claimed once the popup is closed.
+        Play.Do("tap Lock", "tap Player", "wait 3", "tap Lock", "tap Player", "wait 1");
         Assert.Equal((1, 1300), (Play.Pref("Collected"), Play.Pref("TotalCoins")));
         // The 70-point reward pays the 50-coin tier.
         Play.Do("tap Lock", "tap Player", "wait 3", "tap Player", "wait 1");
