@@ -9,9 +9,11 @@ public class Magnet : MonoBehaviour {
         if (col.tag == "ToCollect" || col.tag == "Coins" || col.tag=="ExtraHealth" || col.tag=="Dash" || col.tag=="BigGap" || col.tag==
                            "Magnet" || col.tag == "Advertisement" || col.tag=="Task" || col.tag == "ReviveBand" || col.tag == "Invincible" || col.tag == "DoubleBoost")
         {
-            // A new Lerping is added on every trigger entry. An object that re-enters gets another
-            // one.
-            col.gameObject.AddComponent<Lerping>().target = transform;
+            // An object that re-enters keeps the one Lerping it got.
+            if (col.GetComponent<Lerping>() == null)
+            {
+                col.gameObject.AddComponent<Lerping>().target = transform;
+            }
         }
     }
 }

@@ -26,13 +26,13 @@ public class ObstacleMovement : MonoBehaviour
 		}
 		
 		
-		// The direction changes only when x equals these exact values.
-		if (transform.position.x == 3.8f && up == true)
+		// The direction changes once y reaches 3.8 going up or -4.8 going down.
+		if (transform.position.y >= 3.8f && up == true)
 		{
 			up = false;
 		}
 		
-		if (transform.position.x == -4.8f && up == false)
+		if (transform.position.y <= -4.8f && up == false)
 		{
 			up = true;
 		}

@@ -1288,7 +1288,7 @@ public class TutorialMode : MonoBehaviour
     /// </summary>
     void OnTriggerExit2D(Collider2D col)
     {
-        if (col.transform.tag == "WasteProduct")
+        if (col.transform.tag == "WasteProduct" && slow)
         {
             slow = false;
             moveSpeed += 0.5f;

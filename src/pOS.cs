@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs the object's position, converted as a screen point, on every frame.
+/// Logs the object's position on the screen on every frame.
 /// </summary>
 public class pOS : MonoBehaviour 
 {
@@ -12,6 +12,6 @@ public class pOS : MonoBehaviour
 	
 	void Update () 
 	{
-		Debug.Log(Camera.main.ScreenToWorldPoint(gameObject.transform.position));
+		Debug.Log(Camera.main.WorldToScreenPoint(gameObject.transform.position));
 	}
 }

@@ -110,7 +110,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0.3f)));
 
-        internal Vector3 WorldToScreenPoint(Vector3 w)
+        public Vector3 WorldToScreenPoint(Vector3 w)
         {
             Vector3 o = transform.position;
             return new Vector3(((w.x - o.x) / HalfWidth + 1) / 2 * Screen.width, ((w.y - o.y) / orthographicSize + 1) / 2 * Screen.height, w.z - o.z);
