@@ -53,7 +53,7 @@ public class CoinBoost : MonoBehaviour
             ulong sec = diff / TimeSpan.TicksPerSecond;
             totalSec = sec;
             secLeft = boostEnds - totalSec;
-            string removeNumber = string.Empty;
+            string removeNumber = "";
             removeNumber += ((int)secLeft / 3600).ToString() + "h ";
             // Strips whole hours so minutes and seconds show the remainder; 3725 s left reads "1h
             // 02m 05s".

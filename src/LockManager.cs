@@ -197,7 +197,7 @@ public class LockManager : MonoBehaviour {
         }
 
         // Empty string concatenation turns the stored int into text.
-        gemText.text = string.Empty + PlayerPrefs.GetInt("Gem");
+        gemText.text = "" + PlayerPrefs.GetInt("Gem");
     }
 
     // Update is called once per frame
@@ -315,7 +315,7 @@ public class LockManager : MonoBehaviour {
                 {
                     purchaseButton = hit.transform.gameObject;
                     hit.transform.gameObject.SetActive(false);
-                    confirmText.GetComponent<Text>().text = string.Empty + squidName;
+                    confirmText.GetComponent<Text>().text = "" + squidName;
                     confirmText.transform.GetChild(0).gameObject.SetActive(false);
                     confirmText.transform.GetChild(1).gameObject.SetActive(false);
                     confirmText.transform.GetChild(2).gameObject.SetActive(false);
@@ -325,7 +325,7 @@ public class LockManager : MonoBehaviour {
                     // The code is added to the packed unlock int. Buying the same digit twice
                     // would carry into the next digit.
                     PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - squidPrice);
-                    totalCoinsText.text = string.Empty + PlayerPrefs.GetInt("TotalCoins");
+                    totalCoinsText.text = "" + PlayerPrefs.GetInt("TotalCoins");
                     if (squidIndex < 9)
                     {
                         int unlockedCharacters = PlayerPrefs.GetInt("Character");
@@ -348,10 +348,10 @@ public class LockManager : MonoBehaviour {
                 if (hit.transform.tag == "GemPlusCharacter" && PlayerPrefs.GetInt("Gem") >= 10)
                 {
                     PlayerPrefs.SetInt("Gem", PlayerPrefs.GetInt("Gem") - 10);
-                    gemText.text = string.Empty + PlayerPrefs.GetInt("Gem");
+                    gemText.text = "" + PlayerPrefs.GetInt("Gem");
                     purchaseButton = hit.transform.gameObject;
                     hit.transform.gameObject.SetActive(false);
-                    confirmText.GetComponent<Text>().text = string.Empty + squidName + " + 痕迹";
+                    confirmText.GetComponent<Text>().text = "" + squidName + " + 痕迹";
                     confirmText.transform.GetChild(0).gameObject.SetActive(false);
                     confirmText.transform.GetChild(1).gameObject.SetActive(false);
                     confirmText.transform.GetChild(2).gameObject.SetActive(false);
@@ -418,7 +418,7 @@ public class LockManager : MonoBehaviour {
                 if (hit.transform.tag == "Gem" && PlayerPrefs.GetInt("Gem") >= 10)
                 {
                     PlayerPrefs.SetInt("Gem", PlayerPrefs.GetInt("Gem") - 10);
-                    gemText.text = string.Empty + PlayerPrefs.GetInt("Gem");
+                    gemText.text = "" + PlayerPrefs.GetInt("Gem");
                     hit.transform.gameObject.SetActive(false);
                     confirmText.GetComponent<Text>().text = "你获得了" + squidName + "的痕迹！";
                     confirmText.transform.GetChild(0).gameObject.SetActive(false);

@@ -278,7 +278,7 @@ public class Movement : MonoBehaviour
         perviousPos = transform.position.x;
         duration = Random.Range(3f, 6f);
 
-        showCoins.text = string.Empty+coinCount;
+        showCoins.text = "" + coinCount;
         waterDrop = GetComponent<AudioSource>();
         health = 2;
         showHealth = 2;
@@ -374,7 +374,7 @@ public class Movement : MonoBehaviour
                 x = 1;
                 squidMeter.SetActive(true);
                 storeSquidDistance = PlayerPrefs.GetInt("FreeSquidDistant");
-                squidDistance.text = string.Empty+(storeSquidDistance - score);
+                squidDistance.text = "" + (storeSquidDistance - score);
             }
             if (x == 0)
             {
@@ -470,7 +470,7 @@ public class Movement : MonoBehaviour
                     }
                 }
 
-                rewardAmountText.text =string.Empty+ rewardAmount;
+                rewardAmountText.text = "" + rewardAmount;
                 achievementTarget = x;
                 PlayerPrefs.SetInt("AchievementCount", 0);
                 if (rewardIndex < 6)
@@ -825,8 +825,8 @@ public class Movement : MonoBehaviour
                             achievementCount.text = achievementInt + "/" + achievementTarget;
                             if (PlayerPrefs.GetInt("AchievementType") == 7)
                             {
-                                achievementArray[PlayerPrefs.GetInt("AchievementType")].GetComponent<Text>().text = string.Empty + achievementTarget;
-                                achievementCount.text = string.Empty;
+                                achievementArray[PlayerPrefs.GetInt("AchievementType")].GetComponent<Text>().text = "" + achievementTarget;
+                                achievementCount.text = "";
                             }
                             rewardBool = true;
                         }
@@ -3296,7 +3296,7 @@ public class Movement : MonoBehaviour
                             showCoins2.text = "硬币：" + coinCount * 2;
                             showCoins2.fontSize = 80;
                             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + doubleNum);
-                            showTotalCoins.text = string.Empty + PlayerPrefs.GetInt("TotalCoins");
+                            showTotalCoins.text = "" + PlayerPrefs.GetInt("TotalCoins");
                             PlayerPrefs.SetInt("Boosted", PlayerPrefs.GetInt("Boosted") - 1);
                             gameLeft.text = PlayerPrefs.GetInt("Boosted")+" left";
                             if (PlayerPrefs.GetInt("Boosted") <= 0)
@@ -3452,7 +3452,7 @@ public class Movement : MonoBehaviour
                     }
                 }
                 coinCount ++;
-                showCoins.text = string.Empty + coinCount;
+                showCoins.text = "" + coinCount;
                 col.gameObject.SetActive(false);
                 if (Retry.soundEffects)
                 {
@@ -3481,7 +3481,7 @@ public class Movement : MonoBehaviour
                     else
                     {
                         coinCount += 50;
-                        showCoins.text = string.Empty + coinCount;
+                        showCoins.text = "" + coinCount;
                         col.GetComponent<ToCollectMovements>().coin = coinImage.transform;
                     }
                 }
@@ -3859,7 +3859,7 @@ public class Movement : MonoBehaviour
                     showHighest2.text = "最佳：" + PlayerPrefs.GetInt("Highscore");
                     showCoins2.text = "硬币："+ coinCount;
                     PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + coinCount);
-                    showTotalCoins.text = string.Empty+ PlayerPrefs.GetInt("TotalCoins");
+                    showTotalCoins.text = "" + PlayerPrefs.GetInt("TotalCoins");
 
                     if(superDashCount >= 5)
                     {
@@ -4193,7 +4193,7 @@ public class Movement : MonoBehaviour
             if (squidMeter.activeSelf)
             {
                 storeSquidDistance = PlayerPrefs.GetInt("FreeSquidDistant");
-                squidDistance.text = string.Empty + (storeSquidDistance - score);
+                squidDistance.text = "" + (storeSquidDistance - score);
             }
 
             superDashCount++;
@@ -4902,7 +4902,7 @@ public class Movement : MonoBehaviour
     IEnumerator DelayMeterText()
     {
         yield return new WaitForSeconds(0.1f);
-        squidDistance.text = string.Empty + (storeSquidDistance - score);
+        squidDistance.text = "" + (storeSquidDistance - score);
     }
 
     IEnumerator DelayCaught()
@@ -5015,7 +5015,7 @@ public class Movement : MonoBehaviour
         Debug.Log("Yes");
         showCoins2.text = "硬币："+ coinCount;
         PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + coinCount);
-        showTotalCoins.text = string.Empty+ PlayerPrefs.GetInt("TotalCoins");
+        showTotalCoins.text = "" + PlayerPrefs.GetInt("TotalCoins");
 
         if (superDashCount >= 5)
         {
