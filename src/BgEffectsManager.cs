@@ -12,8 +12,7 @@ public class BgEffectsManager : MonoBehaviour
         // Needs at least two children; one of the first two is shown at random.
         first = transform.GetChild(0).gameObject;
         sec = transform.GetChild(1).gameObject;
-        int num = Random.Range(0, 2);
-        if (num == 0)
+        if (Random.Range(0, 2) == 0)
         {
             first.SetActive(true);
         }

@@ -112,8 +112,7 @@ public class Destroyer : MonoBehaviour
                 // Coin groups are deactivated for reuse with their coins switched back on, unless
                 // the magnet is active, in which case the group is destroyed.
                 col.gameObject.SetActive(false);
-                var magnet = Movement.magnetized;
-                if (!magnet)
+                if (!Movement.magnetized)
                 {
                     for (int i = 0; i < col.transform.childCount; i++)
                     {

@@ -272,9 +272,6 @@ public class Movement : MonoBehaviour
     {
         referMoveSpeed = moveSpeed;
         score = 0;
-        if (hard)
-        {
-        }
         perviousPos = transform.position.x;
         duration = Random.Range(3f, 6f);
 
@@ -2186,14 +2183,12 @@ public class Movement : MonoBehaviour
                                 }
                                 else if (challenge == 9)
                                 {
+                                    challenge = 0;
+                                    if (obstacles != null)
                                     {
-                                        challenge = 0;
-                                        if (obstacles != null)
-                                        {
-                                            Destroy(obstacles.gameObject);
-                                        }
-                                        Instantiate(challengeNine, new Vector2(transform.position.x + 14, -3f), Quaternion.identity);
+                                        Destroy(obstacles.gameObject);
                                     }
+                                    Instantiate(challengeNine, new Vector2(transform.position.x + 14, -3f), Quaternion.identity);
                                 }
                                 else if (challenge == 10)
                                 {
@@ -3238,9 +3233,6 @@ public class Movement : MonoBehaviour
                 RaycastHit2D hit = Physics2D.Raycast(ray.origin, Vector2.zero);
                 if (hit)
                 {
-                    if (hit.transform.tag == "Revive")
-                    {
-                    }
                     if(hit.transform.tag == "Cancel")
                     {
                         if (!spotted)

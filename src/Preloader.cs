@@ -50,9 +50,6 @@ public class Preloader : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (PlayerPrefs.GetInt("Boosted") != -1)
-        {
-        }
         if (!PlayerPrefs.HasKey("Gem"))
         {
             PlayerPrefs.SetInt("Gem", 0);
