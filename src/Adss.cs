@@ -33,9 +33,9 @@ public class Adss : MonoBehaviour
         
         if (Input.GetMouseButtonDown(0))
         {
-            Ray mousePosition = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // A zero-direction ray hits only a 2D collider directly under the tap point.
-            RaycastHit2D hit = Physics2D.Raycast(mousePosition.origin, Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(ray.origin, Vector2.zero);
             
             if (hit)
             {

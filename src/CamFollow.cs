@@ -21,24 +21,24 @@ public class CamFollow : MonoBehaviour
         // Stored skin choice applies only when no trial rounds remain.
         if (PlayerPrefs.HasKey("TriedRounds") == false || PlayerPrefs.GetInt("TriedRounds") < 1)
         {
-            int num = PlayerPrefs.GetInt("Index");
+            int skin = PlayerPrefs.GetInt("Index");
             player.transform.GetComponent<SpriteRenderer>().sprite = sprites[PlayerPrefs.GetInt("Index")];
             // A trail is shown only for an owned skin at index 1–8; index 0 keeps the scene's
             // default trails.
-            if (((num == 1 && Preloader.bought1 == true) || 
-            (num == 2 && Preloader.bought2 == true)) ||
-            (num == 3 && Preloader.bought3 == true) ||
-            (num == 4 && Preloader.bought4 == true) ||
-            (num == 5 && Preloader.bought5 == true) ||
-            (num == 6 && Preloader.bought6 == true) ||
-            (num == 7 && Preloader.bought7 == true) ||
-            (num == 8 && Preloader.bought8 == true))
+            if (((skin == 1 && Preloader.bought1 == true) || 
+            (skin == 2 && Preloader.bought2 == true)) ||
+            (skin == 3 && Preloader.bought3 == true) ||
+            (skin == 4 && Preloader.bought4 == true) ||
+            (skin == 5 && Preloader.bought5 == true) ||
+            (skin == 6 && Preloader.bought6 == true) ||
+            (skin == 7 && Preloader.bought7 == true) ||
+            (skin == 8 && Preloader.bought8 == true))
             {
               for (int i = 0; i < trails.Count; i++)
               {
                   trails[i].SetActive(false);
               }
-              trails[num].SetActive(true);
+              trails[skin].SetActive(true);
             }
             // A one-time trial from Preloader overrides the skin, trail and revive setting for
             // this round, then the flag is cleared.
@@ -75,51 +75,51 @@ public class CamFollow : MonoBehaviour
         {
             // Up to two rerolls try to avoid a free skin whose flag is set. The third pick is used
             // as it is, so an owned one can still show up.
-            int num = Random.Range(0, freeSprites.Count);
-            if ((num == 0 && Preloader.freesquid1 == true) ||
-            (num == 1 && Preloader.freesquid2 == true) ||
-            (num == 2 && Preloader.freesquid3 == true) ||
-            (num == 3 && Preloader.freesquid4 == true) ||
-            (num == 4 && Preloader.freesquid5 == true) ||
-            (num == 5 && Preloader.freesquid6 == true) ||
-            (num == 6 && Preloader.freesquid7 == true) ||
-            (num == 7 && Preloader.freesquid8 == true) ||
-            (num == 8 && Preloader.freesquid9 == true))
+            int pick = Random.Range(0, freeSprites.Count);
+            if ((pick == 0 && Preloader.freesquid1 == true) ||
+            (pick == 1 && Preloader.freesquid2 == true) ||
+            (pick == 2 && Preloader.freesquid3 == true) ||
+            (pick == 3 && Preloader.freesquid4 == true) ||
+            (pick == 4 && Preloader.freesquid5 == true) ||
+            (pick == 5 && Preloader.freesquid6 == true) ||
+            (pick == 6 && Preloader.freesquid7 == true) ||
+            (pick == 7 && Preloader.freesquid8 == true) ||
+            (pick == 8 && Preloader.freesquid9 == true))
             {
-                num = Random.Range(0, freeSprites.Count);
-                if ((num == 0 && Preloader.freesquid1 == true) ||
-                (num == 1 && Preloader.freesquid2 == true) ||
-                (num == 2 && Preloader.freesquid3 == true) ||
-                (num == 3 && Preloader.freesquid4 == true) ||
-                (num == 4 && Preloader.freesquid5 == true) ||
-                (num == 5 && Preloader.freesquid6 == true) ||
-                (num == 6 && Preloader.freesquid7 == true) ||
-                (num == 7 && Preloader.freesquid8 == true) ||
-                (num == 8 && Preloader.freesquid9 == true))
+                pick = Random.Range(0, freeSprites.Count);
+                if ((pick == 0 && Preloader.freesquid1 == true) ||
+                (pick == 1 && Preloader.freesquid2 == true) ||
+                (pick == 2 && Preloader.freesquid3 == true) ||
+                (pick == 3 && Preloader.freesquid4 == true) ||
+                (pick == 4 && Preloader.freesquid5 == true) ||
+                (pick == 5 && Preloader.freesquid6 == true) ||
+                (pick == 6 && Preloader.freesquid7 == true) ||
+                (pick == 7 && Preloader.freesquid8 == true) ||
+                (pick == 8 && Preloader.freesquid9 == true))
                 {
-                    num = Random.Range(0, freeSprites.Count);
+                    pick = Random.Range(0, freeSprites.Count);
                 }
             }
-            freeSquidHolder.GetComponent<SpriteRenderer>().sprite = freeSprites[num];
+            freeSquidHolder.GetComponent<SpriteRenderer>().sprite = freeSprites[pick];
             IndexCode index = freeSquidHolder.transform.parent.GetComponent<IndexCode>();
             // Free skins are stored 9 above their list position, so list position 0 becomes index
             // 9.
-            index.index = num + 9;
-            index.squidName = names[num];
-            index.squidImage = freeSprites[num];
-            // Code is 10 raised to the position within its group of ten. For example, num 3 gives
-            // 1000 and num 12 gives 100. num 19 gives 10^9, so positions of 20 or more would
+            index.index = pick + 9;
+            index.squidName = names[pick];
+            index.squidImage = freeSprites[pick];
+            // Code is 10 raised to the position within its group of ten. For example, pick 3 gives
+            // 1000 and pick 12 gives 100. pick 19 gives 10^9, so positions of 20 or more would
             // overflow int.
-            if (num > 9)
+            if (pick > 9)
             {
-                num -= 10;
+                pick -= 10;
             }
-            int num2 = 1;
-            for (int i = 0; i < num; i++)
+            int code = 1;
+            for (int i = 0; i < pick; i++)
             {
-               num2 *= 10;
+               code *= 10;
             }
-            index.code = num2;
+            index.code = code;
         }
     }
 

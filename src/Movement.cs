@@ -4709,7 +4709,7 @@ public class Movement : MonoBehaviour
         rewardScene = true;
     }
 
-    IEnumerator ReviveDelay(int num)
+    IEnumerator ReviveDelay(int remaining)
     {
         texts.SetActive(false);
         playButton.SetActive(false);
@@ -4721,7 +4721,7 @@ public class Movement : MonoBehaviour
             playButton.SetActive(false);
             if (!spotted)
             {
-                if (num < 100)
+                if (remaining < 100)
                 {
                     reviveButton.SetActive(true);
                     sureOrNot.SetActive(true);
@@ -4731,11 +4731,11 @@ public class Movement : MonoBehaviour
                     }
                     else if (rewardIndex == 7)
                     {
-                        sureOrNot.GetComponent<Text>().text = num + " 分后" + rewardAmount + " coins.";
+                        sureOrNot.GetComponent<Text>().text = remaining + " 分后" + rewardAmount + " coins.";
                     }
                     else
                     {
-                        sureOrNot.GetComponent<Text>().text = num + " " + squidDescribe[rewardIndex] + " 还有" + rewardAmount + " coins.";
+                        sureOrNot.GetComponent<Text>().text = remaining + " " + squidDescribe[rewardIndex] + " 还有" + rewardAmount + " coins.";
                     }
                 }
                 else

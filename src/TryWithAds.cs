@@ -11,12 +11,12 @@ public class TryWithAds : MonoBehaviour
     void Start()
     {
         // Sprites and trails share one random index, so both lists need the same length and order.
-        int num = Random.Range(0, sprites.Count);
-        spriteHolder.sprite = sprites[num];
-        trails[num].SetActive(true);
+        int pick = Random.Range(0, sprites.Count);
+        spriteHolder.sprite = sprites[pick];
+        trails[pick].SetActive(true);
         // Stored one above the list position, so a stored value of 1 means the first sprite and
         // trail.
-        index = num + 1;
+        index = pick + 1;
         
     }
 
