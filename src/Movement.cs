@@ -1605,7 +1605,7 @@ public class Movement : MonoBehaviour
                         if (transform.position.x > dashPos - 0.3f)
                         {
                             transform.position = new Vector2(dashPos -0.1f, transform.position.y);
-                            float id = Random.Range(-4.8f, 3.8f);
+                            float randomHeight = Random.Range(-4.8f, 3.8f);
 
                             // After a revive, one gate is skipped without spawning, so the player
                             // is not dropped straight into a new obstacle.
@@ -1619,7 +1619,7 @@ public class Movement : MonoBehaviour
                                 // units above it so the two line up.
                                 if (challenge == 3 && ice != null)
                                 {
-                                    id = ice.transform.position.y + 2f;
+                                    randomHeight = ice.transform.position.y + 2f;
                                     ice = null;
                                     challenge = 0;
                                 }
@@ -1633,10 +1633,10 @@ public class Movement : MonoBehaviour
                                     int choice = Random.Range(0, 2);
                                     if (choice == 0)
                                     {
-                                        if (Mathf.Abs(obstacles.transform.position.y - id) > 0.6f)
+                                        if (Mathf.Abs(obstacles.transform.position.y - randomHeight) > 0.6f)
                                         {
                                             float tepx = transform.position.x + 12;
-                                            float tepy = obstacles.transform.position.y + id;
+                                            float tepy = obstacles.transform.position.y + randomHeight;
                                             tepy = tepy / 2;
                                             // The coin tier follows score: the first pool up to
                                             // 40, the second up to 60, the third beyond, and
@@ -1745,7 +1745,7 @@ public class Movement : MonoBehaviour
                                         {
                                             if (sideSpikes[bbbbbbb] != null && !sideSpikes[bbbbbbb].activeSelf)
                                             {
-                                                sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                 sideSpikes[bbbbbbb].SetActive(true);
                                                 break;
                                             }
@@ -1758,7 +1758,7 @@ public class Movement : MonoBehaviour
                                         {
                                             if (specialBlocks[bbbbbbb] != null && !specialBlocks[bbbbbbb].activeSelf)
                                             {
-                                                specialBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                specialBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                 specialBlocks[bbbbbbb].SetActive(true);
                                                 obstacles = specialBlocks[bbbbbbb];
                                                 obstacles.transform.parent = blockParent;
@@ -1775,7 +1775,7 @@ public class Movement : MonoBehaviour
                                             {
                                                 if (!specialBlocksII[bbbbbbb].activeSelf)
                                                 {
-                                                    specialBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                    specialBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                     specialBlocksII[bbbbbbb].SetActive(true);
                                                     obstacles = specialBlocksII[bbbbbbb];
                                                     obstacles.transform.parent = blockParent;
@@ -1795,7 +1795,7 @@ public class Movement : MonoBehaviour
                                         {
                                             if (obstacles == null)
                                             {
-                                                obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                                                obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                                             }
                                             specialBlocksII.Clear();
                                             for (int bbbbbbb = 0; bbbbbbb < 20; bbbbbbb++)
@@ -1821,7 +1821,7 @@ public class Movement : MonoBehaviour
                                                 {
                                                     if (!sixIceBlocks[bbbbbbb].activeSelf)
                                                     {
-                                                        sixIceBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                        sixIceBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                         sixIceBlocks[bbbbbbb].SetActive(true);
                                                         obstacles = sixIceBlocks[bbbbbbb];
                                                         obstacles.transform.parent = blockParent;
@@ -1830,7 +1830,7 @@ public class Movement : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    obstacles = Instantiate(prefab, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                                                    obstacles = Instantiate(prefab, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                                                     sixIceBlocks[bbbbbbb] = obstacles;
                                                     obstacles.transform.parent = blockParent;
                                                     break;
@@ -1845,7 +1845,7 @@ public class Movement : MonoBehaviour
                                                 {
                                                     if (!sixIceBlocksII[bbbbbbb].activeSelf)
                                                     {
-                                                        sixIceBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                        sixIceBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                         sixIceBlocksII[bbbbbbb].SetActive(true);
                                                         obstacles = sixIceBlocksII[bbbbbbb];
                                                         obstacles.transform.parent = blockParent;
@@ -1854,7 +1854,7 @@ public class Movement : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                                                    obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                                                     sixIceBlocksII[bbbbbbb] = obstacles;
                                                     obstacles.transform.parent = blockParent;
                                                     break;
@@ -1868,7 +1868,7 @@ public class Movement : MonoBehaviour
                                         {
                                             if (specialBlocks[bbbbbbb] != null && !specialBlocks[bbbbbbb].activeSelf)
                                             {
-                                                specialBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                specialBlocks[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                 specialBlocks[bbbbbbb].SetActive(true);
                                                 obstacles = specialBlocks[bbbbbbb];
                                                 obstacles.transform.parent = blockParent;
@@ -1885,7 +1885,7 @@ public class Movement : MonoBehaviour
                                             {
                                                 if (!specialBlocksII[bbbbbbb].activeSelf)
                                                 {
-                                                    specialBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, id);
+                                                    specialBlocksII[bbbbbbb].transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                                     specialBlocksII[bbbbbbb].SetActive(true);
                                                     obstacles = specialBlocksII[bbbbbbb];
                                                     obstacles.transform.parent = blockParent;
@@ -1902,7 +1902,7 @@ public class Movement : MonoBehaviour
                                             specialBlocksII.Clear();
                                             if (obstacles == null)
                                             {
-                                                obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                                                obstacles = Instantiate(prefab2, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                                             }
                                             for (int bbbbbbb = 0; bbbbbbb < 20; bbbbbbb++)
                                             {
@@ -1918,7 +1918,7 @@ public class Movement : MonoBehaviour
                                     // spawned.
                                     if(obstacles == null)
                                     {
-                                        obstacles = Instantiate(prefab, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                                        obstacles = Instantiate(prefab, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                                     }
                                     
                                     
@@ -1963,7 +1963,7 @@ public class Movement : MonoBehaviour
                                 // and it is dropped in either case.
                                 if (extra != null)
                                 {
-                                    if (extra.transform.position.y > id)
+                                    if (extra.transform.position.y > randomHeight)
                                     {
                                         if (obstacles != null)
                                         {
@@ -1992,15 +1992,15 @@ public class Movement : MonoBehaviour
                                     }
                                     // The follow-up piece is never left below the new gap.
                                     // Challenge 2 instead moves the gap below the piece.
-                                    if (ice.transform.position.y < id)
+                                    if (ice.transform.position.y < randomHeight)
                                     {
                                         if (challenge != 2)
                                         {
-                                            ice.transform.position = new Vector2(ice.transform.position.x, id);
+                                            ice.transform.position = new Vector2(ice.transform.position.x, randomHeight);
                                         }
                                         else
                                         {
-                                            id = Random.Range(-4.8f, ice.transform.position.y);
+                                            randomHeight = Random.Range(-4.8f, ice.transform.position.y);
                                         }
 
                                         if (challenge == 1)
@@ -2020,19 +2020,19 @@ public class Movement : MonoBehaviour
                                 // beyond the gate, at the same height.
                                 if (challenge == 20)
                                 {
-                                    if (id > 1f)
+                                    if (randomHeight > 1f)
                                     {
-                                        id = 1f;
+                                        randomHeight = 1f;
                                         if (obstacles != null)
                                         {
-                                            obstacles.transform.position = new Vector2(obstacles.transform.position.x, id);
+                                            obstacles.transform.position = new Vector2(obstacles.transform.position.x, randomHeight);
                                         }
                                     }
                                     for (int bbbbbbb = 0; bbbbbbb < sideSpikes.Count; bbbbbbb++)
                                     {
                                         if (sideSpikes[bbbbbbb] != null && !sideSpikes[bbbbbbb].activeSelf)
                                         {
-                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, id);
+                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, randomHeight);
                                             sideSpikes[bbbbbbb].SetActive(true);
                                             ice = sideSpikes[bbbbbbb];
                                             break;
@@ -2056,19 +2056,19 @@ public class Movement : MonoBehaviour
                                 }
                                 else if (challenge == 1 || challenge == 7 || challenge == 12)
                                 {
-                                    if (challenge == 1 && id > 3f)
+                                    if (challenge == 1 && randomHeight > 3f)
                                     {
-                                        id = 3f;
+                                        randomHeight = 3f;
                                         if (obstacles != null)
                                         {
-                                            obstacles.transform.position = new Vector2(obstacles.transform.position.x, id);
+                                            obstacles.transform.position = new Vector2(obstacles.transform.position.x, randomHeight);
                                         }
                                     }
                                     for (int bbbbbbb = 0; bbbbbbb < sideSpikes.Count; bbbbbbb++)
                                     {
                                         if (sideSpikes[bbbbbbb] != null && !sideSpikes[bbbbbbb].activeSelf)
                                         {
-                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, id);
+                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, randomHeight);
                                             sideSpikes[bbbbbbb].SetActive(true);
                                             ice = sideSpikes[bbbbbbb];
                                             break;
@@ -2095,27 +2095,27 @@ public class Movement : MonoBehaviour
                                     // stays clear of the walls.
                                     if (score < 25)
                                     {
-                                        if (id > 2.5f)
+                                        if (randomHeight > 2.5f)
                                         {
-                                            id = 2.5f;
+                                            randomHeight = 2.5f;
                                         }
-                                        if (id < -2.5f)
+                                        if (randomHeight < -2.5f)
                                         {
-                                            id = -2.5f;
+                                            randomHeight = -2.5f;
                                         }
                                     }
                                     if (obstacles != null)
                                     {
                                         Destroy(obstacles.gameObject);
                                     }
-                                    Instantiate(barrier, new Vector2(transform.position.x + 14, id), Quaternion.identity);
+                                    Instantiate(barrier, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity);
                                     if (challenge == 8)
                                     {
                                         for (int bbbbbbb = 0; bbbbbbb < sideSpikes.Count; bbbbbbb++)
                                         {
                                             if (sideSpikes[bbbbbbb] != null && !sideSpikes[bbbbbbb].activeSelf)
                                             {
-                                                sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, id);
+                                                sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, randomHeight);
                                                 sideSpikes[bbbbbbb].SetActive(true);
                                                 ice = sideSpikes[bbbbbbb];
                                                 break;
@@ -2129,12 +2129,12 @@ public class Movement : MonoBehaviour
                                     // The challenge-3 ice is placed with its top half 2 units
                                     // higher than the gap, so the gap is capped at 2 to keep the
                                     // pair inside the play area.
-                                    if (id > 2f && challenge == 3)
+                                    if (randomHeight > 2f && challenge == 3)
                                     {
-                                        id = 2f;
+                                        randomHeight = 2f;
                                         if (obstacles != null)
                                         {
-                                            obstacles.transform.position = new Vector2(transform.position.x + 14, id);
+                                            obstacles.transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                         }
                                     }
                                     if (challengeThree != null)
@@ -2147,7 +2147,7 @@ public class Movement : MonoBehaviour
                                         {
                                             challengeThree = Instantiate(prefab, new Vector2(0, 0), Quaternion.identity);
                                         }
-                                        challengeThree.transform.position = new Vector2(transform.position.x + 16, id);
+                                        challengeThree.transform.position = new Vector2(transform.position.x + 16, randomHeight);
                                         ice = challengeThree;
                                         challengeThree.transform.GetChild(0).position = new Vector2(ice.transform.GetChild(0).position.x, ice.transform.GetChild(0).position.y + 2);
                                         challengeThree.transform.GetChild(1).position = new Vector2(ice.transform.GetChild(1).position.x, ice.transform.GetChild(1).position.y);
@@ -2164,7 +2164,7 @@ public class Movement : MonoBehaviour
                                     }
                                     challenge = 0;
                                     trigger.SetActive(true);
-                                    trigger.transform.position = new Vector2(transform.position.x + 14, id);
+                                    trigger.transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                     trigger.tag = "MovingBlock";
                                 }
                                 else if (challenge == 6)
@@ -2178,7 +2178,7 @@ public class Movement : MonoBehaviour
 
                                     challenge = 0;
                                     trigger.SetActive(true);
-                                    trigger.transform.position = new Vector2(transform.position.x + 14, id);
+                                    trigger.transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                     trigger.tag = "RedBlock";
                                 }
                                 else if (challenge == 9)
@@ -2199,7 +2199,7 @@ public class Movement : MonoBehaviour
                                     if (storeIceTeleport != null)
                                     {
                                         storeIceTeleport.SetActive(true);
-                                        storeIceTeleport.transform.position = new Vector2(transform.position.x + 14, id);
+                                        storeIceTeleport.transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                     }
 
                                     challenge = 0;
@@ -2210,7 +2210,7 @@ public class Movement : MonoBehaviour
                                     {
                                         if (sideSpikes[bbbbbbb] != null && !sideSpikes[bbbbbbb].activeSelf)
                                         {
-                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, id);
+                                            sideSpikes[bbbbbbb].transform.position = new Vector2(transform.position.x + 16, randomHeight);
                                             sideSpikes[bbbbbbb].SetActive(true);
                                             ice = sideSpikes[bbbbbbb];
                                             break;
@@ -2219,7 +2219,7 @@ public class Movement : MonoBehaviour
                                     if (storeIceTeleport != null)
                                     {
                                         storeIceTeleport.SetActive(true);
-                                        storeIceTeleport.transform.position = new Vector2(transform.position.x + 14, id);
+                                        storeIceTeleport.transform.position = new Vector2(transform.position.x + 14, randomHeight);
                                     }
 
                                     if (obstacles != null)
@@ -2230,7 +2230,7 @@ public class Movement : MonoBehaviour
                                 }
                                 else if (challenge == 11)
                                 {
-                                    Instantiate(waste, new Vector2(transform.position.x + 14, id), Quaternion.identity);
+                                    Instantiate(waste, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity);
                                     challenge = 0;
                                 }
                                 else if (challenge == 14)
@@ -2264,12 +2264,12 @@ public class Movement : MonoBehaviour
 
                             if (p > 11)
                             {
-                                id = Random.Range(-4.3f, 4.1f);
+                                randomHeight = Random.Range(-4.3f, 4.1f);
                                 for (int mmmmmm = 0; mmmmmm < allBlueSquids.Count; mmmmmm++)
                                 {
                                     if (allBlueSquids[mmmmmm] != null && !allBlueSquids[mmmmmm].activeSelf)
                                     {
-                                        allBlueSquids[mmmmmm].transform.position = new Vector2(transform.position.x + 8, id);
+                                        allBlueSquids[mmmmmm].transform.position = new Vector2(transform.position.x + 8, randomHeight);
                                         allBlueSquids[mmmmmm].SetActive(true);
                                         ToCollectMovements storeScript = allBlueSquids[mmmmmm].GetComponent<ToCollectMovements>();
                                         storeScript.dashPos = allBlueSquids[mmmmmm].transform.position.x;
@@ -2309,12 +2309,12 @@ public class Movement : MonoBehaviour
 
                             if (spawn)
                             {
-                                id = Random.Range(-4.3f, 4.1f);
+                                randomHeight = Random.Range(-4.3f, 4.1f);
 
                                 if(preToCollect != null)
                                 {
                                     preToCollect.SetActive(true);
-                                    preToCollect.transform.position = new Vector2(transform.position.x + 8, id);
+                                    preToCollect.transform.position = new Vector2(transform.position.x + 8, randomHeight);
                                     preToCollect = null;
                                 }
 
@@ -4237,28 +4237,28 @@ public class Movement : MonoBehaviour
             {
                 if (score < 30)
                 {
-                    float id = Random.Range(-4.8f, 3.8f);
-                    Instantiate(prefab, new Vector2(transform.position.x + 2, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
+                    float randomHeight = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab, new Vector2(transform.position.x + 2, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
 
-                    Instantiate(prefab, new Vector2(transform.position.x + 6, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab, new Vector2(transform.position.x + 6, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
 
-                    Instantiate(prefab, new Vector2(transform.position.x + 10, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab, new Vector2(transform.position.x + 10, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
 
-                    Instantiate(prefab, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                    Instantiate(prefab, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                 }
                 else
                 {
-                    float id = Random.Range(-4.8f, 3.8f);
-                    Instantiate(prefab2, new Vector2(transform.position.x + 2, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
-                    Instantiate(prefab2, new Vector2(transform.position.x + 6, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
-                    Instantiate(prefab2, new Vector2(transform.position.x + 10, id), Quaternion.identity, blockParent);
-                    id = Random.Range(-4.8f, 3.8f);
-                    Instantiate(prefab, new Vector2(transform.position.x + 14, id), Quaternion.identity, blockParent);
+                    float randomHeight = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab2, new Vector2(transform.position.x + 2, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab2, new Vector2(transform.position.x + 6, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab2, new Vector2(transform.position.x + 10, randomHeight), Quaternion.identity, blockParent);
+                    randomHeight = Random.Range(-4.8f, 3.8f);
+                    Instantiate(prefab, new Vector2(transform.position.x + 14, randomHeight), Quaternion.identity, blockParent);
                 }
                 if (score < 20)
                 {
